@@ -1,0 +1,87 @@
+using Rendarex.SelneLor.Resources;
+using System.Windows.Forms;
+
+namespace Rendarex.SelneLor.Control
+{
+    public class CC_DialogControlor
+    {
+        public Label TagStep1, TagStep2, TagStep3, TagEst, TagTabSize, TagDecimal, TagRumboAzi, TagLabelSize;
+        public Button BtnSelPol, BtnSelEst, BtnSelPV, BtnInsCC, BtnClose;
+        public NumericUpDown FieldEst, FieldCCSize, FieldDecimal, FieldLabelSize;
+        public ComboBox FieldRumAzi;
+        public CheckBox EnableLabels;
+
+        /// <summary>
+        /// Controls are taken by position, so the caller must pass all 19 in this exact order. A
+        /// wrong type becomes null through as, and Translate then throws.
+        /// </summary>
+        public CC_DialogControlor(params System.Windows.Forms.Control[] ctrls)
+        {
+            //Labels
+            TagStep1 = ctrls[0] as Label;
+            TagStep2 = ctrls[1] as Label;
+            TagStep3 = ctrls[2] as Label;
+            TagEst = ctrls[3] as Label;
+            TagTabSize = ctrls[4] as Label;
+            TagDecimal = ctrls[5] as Label;
+            TagRumboAzi = ctrls[6] as Label;
+            TagLabelSize = ctrls[7] as Label;
+
+            //Buttons
+            BtnSelPol = ctrls[8] as Button;
+            BtnSelEst = ctrls[9] as Button;
+            BtnSelPV = ctrls[10] as Button;
+            BtnInsCC = ctrls[11] as Button;
+            BtnClose = ctrls[12] as Button;
+
+            //Inputs
+            FieldEst = ctrls[13] as NumericUpDown;
+            FieldCCSize = ctrls[14] as NumericUpDown;
+            FieldDecimal = ctrls[15] as NumericUpDown;
+            FieldRumAzi = ctrls[16] as ComboBox;
+            FieldLabelSize = ctrls[17] as NumericUpDown;
+
+            //CheckBox
+            EnableLabels = ctrls[18] as CheckBox;
+
+            // Texts come from UI_CC_Dialog, so its culture must already be set, e.g. by CC_Langle.
+            Translate();
+            InitControls();
+
+        }
+
+        private void InitControls()
+        {
+            // Clearing first avoids duplicate entries from designer items or repeated calls.
+            FieldRumAzi.Items.Clear();
+            FieldRumAzi.Items.Add(UI_CC_Dialog.Item_Rumbo);
+            FieldRumAzi.Items.Add(UI_CC_Dialog.Item_Azimut);
+        }
+
+        /// <summary>
+        /// Index 1 is Azimut because InitControls adds Rumbo first. With no selection (-1),
+        /// bearings are used.
+        /// </summary>
+        public bool IsAzimuth => FieldRumAzi.SelectedIndex == 1;
+
+        private void Translate()
+        {
+            TagStep1.Text = UI_CC_Dialog.TagStep1;
+            TagStep2.Text = UI_CC_Dialog.TagStep2;
+            TagStep3.Text = UI_CC_Dialog.TagStep3;
+            TagEst.Text = UI_CC_Dialog.TagEstInicial;
+            TagTabSize.Text = UI_CC_Dialog.TagTableTextSize;
+            TagDecimal.Text = UI_CC_Dialog.TagDecimalPres;
+            TagRumboAzi.Text = UI_CC_Dialog.TagRumboAzimut;
+            TagLabelSize.Text = UI_CC_Dialog.TagLabSize;
+
+            BtnSelPol.Text = UI_CC_Dialog.BtnSelPol;
+            BtnSelEst.Text = UI_CC_Dialog.BtnSelEst; 
+            BtnSelPV.Text = UI_CC_Dialog.BtnSelPV; 
+            BtnInsCC.Text = UI_CC_Dialog.BtnInsTable; 
+            BtnClose.Text = UI_CC_Dialog.BtnFinish;
+
+            EnableLabels.Text = UI_CC_Dialog.ChBoxLabV;
+        }
+    }
+}
