@@ -17,7 +17,7 @@ namespace Rendarex.SelneLor.Model
 
     public enum GridStyleUTM
     {
-        Point,
+        Points,
         Lines,
         Cross,
         Plus
