@@ -105,8 +105,10 @@ namespace Rendarex.SelneLor
         private static void CalculateModelSpaceDiagonal(Viewport viewport,out Point3d ptLimInf, out Point3d ptLimSup)
         {
             var editor = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
-            ptLimInf = new Point3d(-680.574,-33.8983,0);
-            ptLimSup = new Point3d(4680.57,4033.9, 0);
+            // The viewport shows ViewHeight model units over its paper height, centred on ViewCenter.
+            double halfHeight = viewport.ViewHeight / 2, halfWidth = halfHeight * viewport.Width / viewport.Height;
+            ptLimInf = new Point3d(viewport.ViewCenter.X - halfWidth, viewport.ViewCenter.Y - halfHeight, 0);
+            ptLimSup = new Point3d(viewport.ViewCenter.X + halfWidth, viewport.ViewCenter.Y + halfHeight, 0);
 
             editor.WriteMessage("\nLimite Inferior y Limite Superior (X):{0:N3}\t{1:N3}", Math.Round(ptLimInf.X, 3), Math.Round(ptLimSup.X, 3));
             editor.WriteMessage("\nLimite Inferior y Limite Superior (Y):{0:N3}\t{1:N3}", Math.Round(ptLimInf.Y, 3), Math.Round(ptLimSup.Y, 3));

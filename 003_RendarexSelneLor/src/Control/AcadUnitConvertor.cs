@@ -15,9 +15,9 @@ namespace Rendarex.SelneLor.Control
         public static string GetRumbo(double angle)
         {
             long az = AzimuthUnits(angle), quarter = 90 * UnitsPerDegree;
-            if (az < quarter) return "N " + FormatDegrees(az) + " E";
+            if (az <= quarter) return "N " + FormatDegrees(az) + " E";
             if (az < 2 * quarter) return "S " + FormatDegrees(2 * quarter - az) + " E";
-            if (az < 3 * quarter) return "S " + FormatDegrees(az - 2 * quarter) + " W";
+            if (az <= 3 * quarter) return "S " + FormatDegrees(az - 2 * quarter) + " W";
             return "N " + FormatDegrees(4 * quarter - az) + " W";
         }
 
