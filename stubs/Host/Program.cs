@@ -20,6 +20,7 @@ namespace Host
         [STAThread]
         public static int Main(string[] args)
         {
+            Console.OutputEncoding = new System.Text.UTF8Encoding(false);
             if (args.Length == 3 && args[0] == "subassembly") return RunSubassembly(args[1], args[2]);
             if (args.Length == 3) return RunCommand(args[0], args[1], args[2]);
             Console.Error.WriteLine("usage: Host.exe DRAWING PLUGIN.dll COMMAND\n       Host.exe subassembly ASSEMBLY.dll CLASS");

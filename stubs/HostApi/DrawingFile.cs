@@ -110,8 +110,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         private ObjectId Append(List<string> t, Entity entity)
         {
             Layer(t[2], 7);
-            entity.Layer = t[2];
             var id = db.Add(entity, t[1] == "-" ? 0 : long.Parse(t[1], NumberStyles.HexNumber, CultureInfo.InvariantCulture));
+            entity.Layer = t[2];
             entity.OwnerId = space.ObjectId;
             space.Entities.Add(id);
             return id;
