@@ -30,8 +30,7 @@ namespace Host
         private static int RunCommand(string drawing, string plugin, string command)
         {
             Application.DocumentManager.Open(drawing);
-            var method = Assembly.LoadFrom(plugin).GetTypes().SelectMany(t => t.GetMethods())
-                .FirstOrDefault(m => m.GetCustomAttributes<CommandMethodAttribute>().Any(a => string.Equals(a.GlobalName, command, StringComparison.OrdinalIgnoreCase)));
+            var method = FindCommand(Assembly.LoadFrom(plugin), command);
             if (method == null)
             {
                 Console.Error.WriteLine("Unknown command: " + command);
@@ -48,6 +47,24 @@ namespace Host
             }
             PrintDrawing();
             return 0;
+        }
+
+        /// <summary>The method registered under the command's name; types that do not load here (WPF windows under Mono) are passed over.</summary>
+        private static MethodInfo FindCommand(Assembly assembly, string command)
+        {
+            Type[] types;
+            try { types = assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+            foreach (var type in types)
+            {
+                try
+                {
+                    var method = type.GetMethods().FirstOrDefault(m => m.GetCustomAttributes<CommandMethodAttribute>().Any(a => string.Equals(a.GlobalName, command, StringComparison.OrdinalIgnoreCase)));
+                    if (method != null) return method;
+                }
+                catch (Exception e) when (e is TypeLoadException || e is System.IO.FileNotFoundException) { }
+            }
+            return null;
         }
 
         private static int RunSubassembly(string assembly, string className)

@@ -8,6 +8,7 @@
 //   point H LAYER x,y
 //   text H LAYER x,y HEIGHT "TEXT"
 //   viewport H LAYER cx,cy WIDTH HEIGHT viewcx,viewcy VIEWHEIGHT   (a window on the model, in paper units)
+// and the civil objects (see DrawingFile.Civil.cs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,5 +1,4 @@
 using Autodesk.AutoCAD.Runtime;
-using Rendarex.TelriTec.Reports.Core.Controller.Extensions;
 using Rendarex.TelriTec.Reports.Core.Controller.Reports;
 using Rendarex.TelriTec.Reports.Core.Model;
 using Rendarex.TelriTec.Reports.Core.View.Windows;

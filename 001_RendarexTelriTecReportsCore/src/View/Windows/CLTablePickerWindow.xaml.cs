@@ -4,7 +4,6 @@ using Rendarex.TelriTec.Reports.Core.Controller;
 using Rendarex.TelriTec.Reports.Core.Controller.Reports;
 using Rendarex.TelriTec.Reports.Core.Controller.Reports.CL;
 using Rendarex.TelriTec.Reports.Core.Model;
-using static Rendarex.TelriTec.Reports.Core.Assets.VisionProvider;
 
 namespace Rendarex.TelriTec.Reports.Core.View.Windows
 {

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Rendarex.TelriTec.Reports.Core.Model;
-using static Rendarex.TelriTec.Reports.Core.Assets.VisionProvider;
 
 namespace Rendarex.TelriTec.Reports.Core.View.Windows
 {

@@ -7,7 +7,6 @@ using MahApps.Metro.Controls.Dialogs;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Rendarex.TelriTec.Reports.Core.Model;
-using static Rendarex.TelriTec.Reports.Core.Assets.VisionProvider;
 
 namespace Rendarex.TelriTec.Reports.Core.View.Windows
 {
