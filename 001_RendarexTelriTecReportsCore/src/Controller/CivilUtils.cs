@@ -337,7 +337,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             }
             else if (entsCount - 1 == vIndex)
             {
-                rows.Add(SlopeElementRow.LastRow(line.EndElevation, distanceTotal));
+                rows.Add(SlopeElementRow.LastRow(line.EndElevation, distanceTotal + line.Length));
             }
             else
             {

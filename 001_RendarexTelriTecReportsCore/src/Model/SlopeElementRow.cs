@@ -69,14 +69,14 @@ namespace Rendarex.TelriTec.Reports.Core.Model
         }
 
         /// <summary>
-        /// The label is "P" or "F", then "C", then the index: cIndex 2 gives "PC2" when
-        /// isEndOfCurve is true and "FC2" otherwise.
+        /// The label is "P" (principio) or "F" (fin), then "C", then the index: cIndex 2 gives
+        /// "FC2" when isEndOfCurve is true and "PC2" otherwise.
         /// </summary>
         public static SlopeElementRow CurvePointRow(int cIndex, double distance, double elevation, bool isEndOfCurve = false)
         {
             return new SlopeElementRow()
             {
-                C = $"{(isEndOfCurve ? 'P' : 'F')}C{cIndex}",
+                C = $"{(isEndOfCurve ? 'F' : 'P')}C{cIndex}",
                 DistanceTotal = distance,
                 Elevation = elevation
             };

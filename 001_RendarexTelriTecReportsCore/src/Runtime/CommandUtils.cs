@@ -100,11 +100,51 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
                 options.AllowNone = true;
                 PromptDoubleResult penData1 = doc.Editor.GetDouble(options);
 
-                var window = new EarthCubicationRowView(objects.OrderBy(x => x.Name));
+                var alignments = new List<EntityNameItem>();
+                var sampleLineGroups = new List<EntityNameItem>();
+                var materialList = new Dictionary<ObjectId, string[]>();
+                var massHauls = new Dictionary<ObjectId, EntityNameItem[]>();
+                CollectEarthCubicationSources(btr, objects, alignments, sampleLineGroups, materialList, massHauls);
+
+                var window = new EarthCubicationRowView(objects.OrderBy(x => x.Name), alignments.OrderBy(x => x.Name), sampleLineGroups.OrderBy(x => x.Name), materialList, massHauls);
                 window.ShowDialog();
 
                 return null;
             });
+        }
+
+        /// <summary>
+        /// Gathers from the space what the earth cubication window lists: corridors (into objects),
+        /// alignments, sample line groups with their sample lines in station order in Extra, the
+        /// material names of each group and the mass haul views drawn from each group.
+        /// </summary>
+        public static void CollectEarthCubicationSources(BlockTableRecord btr, List<EntityNameItem> objects, List<EntityNameItem> alignments,
+            List<EntityNameItem> sampleLineGroups, Dictionary<ObjectId, string[]> materialList, Dictionary<ObjectId, EntityNameItem[]> massHauls)
+        {
+            var views = new List<MassHaulView>();
+
+            foreach (var id in btr)
+            {
+                var dbo = id.GetObject(OpenMode.ForRead);
+
+                if (dbo is Corridor corridor)
+                    objects.Add(new EntityNameItem() { Entity = corridor, Name = corridor.Name });
+                else if (dbo is Alignment alignment)
+                    alignments.Add(new EntityNameItem() { Entity = alignment, Name = alignment.Name });
+                else if (dbo is MassHaulView view)
+                    views.Add(view);
+                else if (dbo is SampleLineGroup group)
+                {
+                    var sampleLines = group.GetSampleLineIds().Cast<ObjectId>().Select(x => x.GetObject(OpenMode.ForRead) as SampleLine).ToList();
+                    sampleLineGroups.Add(new EntityNameItem() { Entity = group, Name = group.Name, Extra = sampleLines });
+                    // A group without materials is left out, so the window offers "Ninguno" for it.
+                    if (group.GetQTOMappingNames().Length > 0)
+                        materialList[group.Id] = group.GetQTOMappingNames();
+                }
+            }
+
+            foreach (var byGroup in views.GroupBy(x => x.SampleLineGroupId))
+                massHauls[byGroup.Key] = byGroup.Select(x => new EntityNameItem() { Entity = x, Name = x.Name }).ToArray();
         }
 
         /// <summary>
@@ -177,7 +217,7 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
                         else if (propValue is double @doubleValue)
                             jObj.Add(prop.Name, @doubleValue);
                         else
-                            jObj.Add(GetProperties(null, prop, depth + 1));
+                            jObj.Add(prop.Name, GetProperties(null, propValue, depth + 1));
                     }
                     catch (System.Exception)
                     {
