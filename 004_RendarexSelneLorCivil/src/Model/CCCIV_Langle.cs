@@ -9,9 +9,9 @@ namespace Rendarex.SelneLor.Civil.Model
 
         public CCCIV_Langle()
         {
-            // The region is fixed to Cl, so es-CL is always the culture used by the three resource
+            // The region is fixed to Chile_Paraguay_Uruguay, so es-CL is always the culture used by the three resource
             // classes.
-            var culture = SelectLanguage(ResourceRegion.Cl);
+            var culture = SelectLanguage(ResourceRegion.Chile_Paraguay_Uruguay);
             Notices.Culture = culture;
             CC_Aligment_Res.Culture = culture;
             UI_CCAlignment_Dialog.Culture = culture;
@@ -21,13 +21,13 @@ namespace Rendarex.SelneLor.Civil.Model
         {
             switch (reg)
             {
-                // Every listed region maps to a Spanish culture, En included. Unlisted regions
+                // Every listed region maps to a Spanish culture. Unlisted regions
                 // fall back to es-MX.
-                case ResourceRegion.En: return new CultureInfo("es-AR");
-                case ResourceRegion.Co: return new CultureInfo("es-CO");
-                case ResourceRegion.Pa: return new CultureInfo("es-PA");
-                case ResourceRegion.Cl: return new CultureInfo("es-CL");
-                case ResourceRegion.Es: return new CultureInfo("es");
+                case ResourceRegion.Argentina: return new CultureInfo("es-AR");
+                case ResourceRegion.Colombia: return new CultureInfo("es-CO");
+                case ResourceRegion.Panama: return new CultureInfo("es-PA");
+                case ResourceRegion.Chile_Paraguay_Uruguay: return new CultureInfo("es-CL");
+                case ResourceRegion.CAC: return new CultureInfo("es");
                 default: return new CultureInfo("es-MX");
             }
         }

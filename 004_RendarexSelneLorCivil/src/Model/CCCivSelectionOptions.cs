@@ -1,11 +1,11 @@
-using Rendarex.SelneLor.Model;
+using Rendarex.SelneLor.Model.CC;
 
 namespace Rendarex.SelneLor.Civil.Model
 {
     /// <summary>
-    /// This adds nothing to SelectionOptions and only gives the Civil commands their own type.
+    /// This adds nothing to CCSelectionOptions and only gives the Civil commands their own type.
     /// </summary>
-    public class CCCivSelectionOptions : SelectionOptions
+    public class CCCivSelectionOptions : CCSelectionOptions
     {
     }
 }

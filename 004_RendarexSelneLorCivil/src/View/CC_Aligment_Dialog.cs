@@ -65,9 +65,9 @@ namespace Rendarex.SelneLor.Civil.View
             new EditorUserInteractionVoidWrapper<CC_Aligment_Options>(this, data =>
             {
                 var options = data[0];
-                var insPoint = default(Point3d);
+                Point3d insPoint;
                 // The table is drawn only if a point is picked. The regen runs either way.
-                if (new Picker(Notices.SelPt_InsCC, false).Point(ref insPoint, ""))
+                if (new Picker(Notices.SelPt_InsCC, false).Point(out insPoint, ""))
                     new Table_CC_Aligment(options).Draw(insPoint);
                 Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.Regen();
             }).Run(new[] { CurrentOptions });

@@ -54,7 +54,7 @@ namespace Rendarex.Libraries.Civil
         /// <summary>
         /// Region de CK
         /// </summary>
-        public const ResourceRegion REGION = ResourceRegion.Spanish_Chile;
+        public const ResourceRegion REGION = ResourceRegion.Chile_Paraguay_Uruguay;
     }
     /// <summary>
     /// Clase en donde se almacena la version
@@ -76,7 +76,7 @@ namespace Rendarex.Libraries.Civil
         /// <summary>
         /// Region de CK
         /// </summary>
-        public const ResourceRegion REGION = ResourceRegion.Spanish_Mexico;
+        public const ResourceRegion REGION = ResourceRegion.Mexico;
     }
     /// <summary>
     /// Clase en donde se almacena la version
@@ -98,7 +98,7 @@ namespace Rendarex.Libraries.Civil
         /// <summary>
         /// Region de CK
         /// </summary>
-        public const ResourceRegion REGION = ResourceRegion.Spanish_Argentina;
+        public const ResourceRegion REGION = ResourceRegion.Argentina;
     }
     /// <summary>
     /// Clase en donde se almacena la version
@@ -120,7 +120,7 @@ namespace Rendarex.Libraries.Civil
         /// <summary>
         /// Region de CK
         /// </summary>
-        public const ResourceRegion REGION = ResourceRegion.Spanish_Central_America;
+        public const ResourceRegion REGION = ResourceRegion.CAC;
     }
     /// <summary>
     /// Clase en donde se almacena la version
@@ -142,7 +142,7 @@ namespace Rendarex.Libraries.Civil
         /// <summary>
         /// Region de CK
         /// </summary>
-        public const ResourceRegion REGION = ResourceRegion.Spanish_Colombia;
+        public const ResourceRegion REGION = ResourceRegion.Colombia;
     }
     /// <summary>
     /// Clase en donde se almacena la version
@@ -164,7 +164,7 @@ namespace Rendarex.Libraries.Civil
         /// <summary>
         /// Region de CK
         /// </summary>
-        public const ResourceRegion REGION = ResourceRegion.Spanish_Panama;
+        public const ResourceRegion REGION = ResourceRegion.Panama;
     }
 
     /// <summary>
