@@ -30,7 +30,8 @@ namespace Autodesk.AutoCAD.EditorInput
             }
         }
 
-        private static bool IsOpen(Form dialog) => !dialog.IsDisposed && dialog.Visible;
+        /// <summary>A button with a dialog result (Cancel, OK) ends the dialog once its click is handled.</summary>
+        private static bool IsOpen(Form dialog) => !dialog.IsDisposed && dialog.Visible && dialog.DialogResult == DialogResult.None;
 
         private static void Step(Form dialog)
         {
