@@ -23,7 +23,6 @@ namespace Autodesk.AECC.Interop.Land
     /// <summary>COM view of a straight of an alignment.</summary>
     public interface AeccAlignmentTangent
     {
-        double Length { get; }
     }
 }
 
@@ -79,7 +78,6 @@ namespace Autodesk.Civil.DatabaseServices
             EndPoint = CenterPoint + Plane.Direction(fromCenter) * radius;
             Radius = radius;
             Delta = Math.Abs(signedDelta);
-            Clockwise = side < 0;
             StartDirection = Plane.Normalize(startDirection);
             EndDirection = Plane.Normalize(startDirection + signedDelta);
         }
@@ -89,7 +87,6 @@ namespace Autodesk.Civil.DatabaseServices
         public Point2d EndPoint { get; }
         public double Radius { get; }
         public double Delta { get; }
-        public bool Clockwise { get; }
         public double StartDirection { get; }
         public double EndDirection { get; }
         public double StartStation { get; internal set; }
@@ -113,8 +110,6 @@ namespace Autodesk.Civil.DatabaseServices
         public override double Length => arc.Length;
         public Point2d CenterPoint => arc.CenterPoint;
         public double Radius => arc.Radius;
-        public double Delta => arc.Delta;
-        public bool Clockwise => arc.Clockwise;
         public double StartDirection => arc.StartDirection;
         public double EndDirection => arc.EndDirection;
         public double ExternalTangent => arc.ExternalTangent;
@@ -134,7 +129,6 @@ namespace Autodesk.Civil.DatabaseServices
             P = Y - radius * (1 - Math.Cos(theta));
             K = X - radius * Math.Sin(theta);
             LongTangent = X - Y / Math.Tan(theta);
-            ShortTangent = Y / Math.Sin(theta);
             Theta = theta;
             Direction = Plane.Normalize(startDirection);
         }
@@ -144,7 +138,6 @@ namespace Autodesk.Civil.DatabaseServices
         public double P { get; }
         public double K { get; }
         public double LongTangent { get; }
-        public double ShortTangent { get; }
         /// <summary>Direction of the tangent where the spiral starts.</summary>
         public double Direction { get; }
         internal double X { get; }
@@ -172,7 +165,6 @@ namespace Autodesk.Civil.DatabaseServices
     {
         public AlignmentEntityCollection Entities { get; } = new AlignmentEntityCollection();
         public double StartingStation { get; private set; }
-        public double EndingStation => StartingStation + Length;
         public double Length => Entities.Items.Cast<AlignmentCurve>().Sum(c => c.Length);
 
         public override Extents3d GeometricExtents =>
@@ -292,7 +284,6 @@ namespace Autodesk.Civil.DatabaseServices
     {
         public ProfileEntityCollection Entities { get; } = new ProfileEntityCollection();
         public double StartingStation { get; private set; }
-        public double EndingStation { get; private set; }
 
         /// <summary>
         /// Builds the profile from its PVIs (station, elevation, and for inner ones the curve: a
@@ -302,7 +293,7 @@ namespace Autodesk.Civil.DatabaseServices
         internal static Profile FromPVIs(IList<string[]> pvis)
         {
             Func<string[], int, double> num = (p, i) => double.Parse(p[i], System.Globalization.CultureInfo.InvariantCulture);
-            var profile = new Profile { StartingStation = num(pvis[0], 0), EndingStation = num(pvis[pvis.Count - 1], 0) };
+            var profile = new Profile { StartingStation = num(pvis[0], 0) };
             double station = profile.StartingStation, elevation = num(pvis[0], 1);
             for (int i = 1; i < pvis.Count; i++)
             {
@@ -343,8 +334,6 @@ namespace Autodesk.Civil.DatabaseServices
             }
             return profile;
         }
-
-        public override Extents3d GeometricExtents => new Extents3d(new Point3d(StartingStation, 0, 0), new Point3d(EndingStation, 0, 0));
     }
 
     public class SampleLine : Aec.DatabaseServices.Entity

@@ -66,7 +66,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         IEnumerator IEnumerable.GetEnumerator() => ids.GetEnumerator();
     }
 
-    public abstract class DBObject : IDisposable
+    public abstract class DBObject
     {
         public ObjectId ObjectId { get; internal set; }
         public ObjectId Id => ObjectId;
@@ -79,8 +79,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (!ObjectId.IsNull) Database.TransactionManager.TopTransaction.Track(this);
         }
-
-        public void Dispose() { }
 
         internal DBObject Snapshot()
         {

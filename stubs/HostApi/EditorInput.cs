@@ -15,12 +15,8 @@ namespace Autodesk.AutoCAD.EditorInput
     public enum PromptStatus
     {
         None = 5000,
-        Modeless = 5027,
-        Other = -5001,
         OK = 5100,
-        Keyword = -5005,
-        Cancel = -5002,
-        Error = -5001
+        Cancel = -5002
     }
 
     public abstract class PromptOptions

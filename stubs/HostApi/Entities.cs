@@ -24,7 +24,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Line() { }
         public Line(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
 
-        public double Length => StartPoint.DistanceTo(EndPoint);
         public override Extents3d GeometricExtents => Extents3d.Of(new[] { StartPoint, EndPoint });
     }
 
@@ -116,21 +115,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     }
                 }
                 return Math.Abs(twice / 2 + arcs);
-            }
-        }
-
-        public double Length
-        {
-            get
-            {
-                double length = 0;
-                for (int i = 0; i < SegmentCount; i++)
-                {
-                    var type = GetSegmentType(i);
-                    if (type == SegmentType.Arc) length += GetArcSegment2dAt(i).Length;
-                    else if (type == SegmentType.Line) length += vertices[i].Point.GetDistanceTo(vertices[(i + 1) % vertices.Count].Point);
-                }
-                return length;
             }
         }
 
@@ -234,7 +218,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         internal readonly List<Row> Items = new List<Row>();
         public int Count => Items.Count;
-        public Row this[int index] => Items[index];
     }
 
     public sealed class ColumnsCollection

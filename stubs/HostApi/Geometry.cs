@@ -32,7 +32,6 @@ namespace Autodesk.AutoCAD.Geometry
 
         public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
 
-        public static Point3d Origin => new Point3d(0, 0, 0);
         public Vector3d GetVectorTo(Point3d p) => new Vector3d(p.X - X, p.Y - Y, p.Z - Z);
         public double DistanceTo(Point3d p) => GetVectorTo(p).Length;
         public bool IsEqualTo(Point3d p) => DistanceTo(p) <= Tol.Point;
@@ -120,6 +119,5 @@ namespace Autodesk.AutoCAD.Geometry
         }
 
         internal double Sweep { get; }
-        public double Length => Radius * Sweep;
     }
 }

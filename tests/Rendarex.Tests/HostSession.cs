@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using Autodesk.AutoCAD.DatabaseServices;
 using Xunit;
+using Table = Autodesk.AutoCAD.DatabaseServices.Table;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 // The host stand-in keeps one active document and reads standard input: tests run one at a time.
@@ -43,6 +44,10 @@ namespace Rendarex.Tests
             }
             return output.ToString();
         }
+
+        /// <summary>The texts of a table row, cell by cell.</summary>
+        public static string[] Row(Table table, int row) =>
+            Enumerable.Range(0, table.Columns.Count).Select(c => table.Cells[row, c].TextString).ToArray();
 
         /// <summary>The entities of model space, or of paper space, after the command.</summary>
         public static List<Entity> Entities(bool paperSpace = false)

@@ -15,9 +15,6 @@ namespace Rendarex.Tests.SelneLor
 
         private static void RunCCMEX() => new Rendarex.SelneLor.Commands().ShowCCGRID();
 
-        private static string[] Row(Table table, int row) =>
-            Enumerable.Range(0, table.Columns.Count).Select(c => table.Cells[row, c].TextString).ToArray();
-
         [Fact]
         public void DialogPicksParcelAndInsertsTableWithSidesAreaAndVertexTags()
         {
@@ -30,13 +27,13 @@ namespace Rendarex.Tests.SelneLor
             Assert.Equal("C-ANOT-CUADRO-CONST", table.Layer);
             Assert.True(table.Position.IsEqualTo(new Point3d(350200, 6280100, 0)));
             Assert.Equal(9, table.Rows.Count);
-            Assert.Equal(new[] { "LADO", "", "Rumbo", "DISTANCIA", "VERTICE", "COORDENADAS", "" }, Row(table, 1));
-            Assert.Equal(new[] { "", "", "", "", "1", "6,280,000.000", "350,000.000" }, Row(table, 3));
-            Assert.Equal(new[] { "1", "2", "N 90°00'00.00\" E", "100.000", "2", "6,280,000.000", "350,100.000" }, Row(table, 4));
-            Assert.Equal(new[] { "2", "3", "N 14°02'10.48\" E", "082.462", "3", "6,280,080.000", "350,120.000" }, Row(table, 5));
-            Assert.Equal(new[] { "3", "4", "S 79°41'42.55\" W", "111.803", "4", "6,280,060.000", "350,010.000" }, Row(table, 6));
-            Assert.Equal(new[] { "4", "1", "S 9°27'44.36\" W", "060.828", "1", "6,280,000.000", "350,000.000" }, Row(table, 7));
-            Assert.Equal("ÁREA: 7,200.000 m2", Row(table, 8)[0]);
+            Assert.Equal(new[] { "LADO", "", "Rumbo", "DISTANCIA", "VERTICE", "COORDENADAS", "" }, HostSession.Row(table, 1));
+            Assert.Equal(new[] { "", "", "", "", "1", "6,280,000.000", "350,000.000" }, HostSession.Row(table, 3));
+            Assert.Equal(new[] { "1", "2", "N 90°00'00.00\" E", "100.000", "2", "6,280,000.000", "350,100.000" }, HostSession.Row(table, 4));
+            Assert.Equal(new[] { "2", "3", "N 14°02'10.48\" E", "082.462", "3", "6,280,080.000", "350,120.000" }, HostSession.Row(table, 5));
+            Assert.Equal(new[] { "3", "4", "S 79°41'42.55\" W", "111.803", "4", "6,280,060.000", "350,010.000" }, HostSession.Row(table, 6));
+            Assert.Equal(new[] { "4", "1", "S 9°27'44.36\" W", "060.828", "1", "6,280,000.000", "350,000.000" }, HostSession.Row(table, 7));
+            Assert.Equal("ÁREA: 7,200.000 m2", HostSession.Row(table, 8)[0]);
             var tags = HostSession.Entities().OfType<DBText>().ToList();
             Assert.Equal(new[] { "1", "2", "3", "4" }, tags.Select(t => t.TextString));
             Assert.True(tags[2].Position.IsEqualTo(new Point3d(350120, 6280080, 0)) && tags[2].Height == 3 && tags[2].Layer == "C-ANOT-CC-VERT");
@@ -60,7 +57,7 @@ namespace Rendarex.Tests.SelneLor
             Assert.Contains("[Mensaje] El PV debe ser el vértice siguiente o anterior al EST.", output);
             // EST 1 going backwards to PV at the last vertex: the table is still built after the failures.
             var table = HostSession.Entities().OfType<Table>().Single();
-            Assert.Equal(new[] { "1", "2", "N 9°27'44.36\" E", "060.83", "2", "6,280,060.00", "350,010.00" }, Row(table, 4));
+            Assert.Equal(new[] { "1", "2", "N 9°27'44.36\" E", "060.83", "2", "6,280,060.00", "350,010.00" }, HostSession.Row(table, 4));
         }
 
         [Fact]

@@ -16,9 +16,6 @@ namespace Rendarex.Tests.SelneLorCivil
         // East 150 m, a 150 m radius arc turning 90° left at the PI (station 1+300), then north 250 m.
         private const string LineArcLine = "alignment 100 0 \"Eje\" 1000 350000,6280000 350300,6280000,150 350300,6280400\n";
 
-        private static string[] Row(Table table, int row) =>
-            Enumerable.Range(0, table.Columns.Count).Select(c => table.Cells[row, c].TextString).ToArray();
-
         [Fact]
         public void AlignmentTableListsStationsAzimuthsArcDataAndLength()
         {
@@ -28,12 +25,12 @@ namespace Rendarex.Tests.SelneLorCivil
 
             var table = HostSession.Entities().OfType<Table>().Single();
             Assert.True(table.Position.IsEqualTo(new Point3d(351000, 6280000, 0)));
-            Assert.Equal(new[] { "Alineamiento", "", "Az", "Dist.", "Vértice", "Coordenadas", "" }, Row(table, 1));
-            Assert.Equal(new[] { "", "", "", "", "PST=1+000.00", "6,280,000.00", "350,000.00" }, Row(table, 3));
-            Assert.Equal(new[] { "PST=1+000.00", "PC=1+150.00", "90°00'00.00\"", "150.00", "PC=1+150.00", "6,280,000.00", "350,150.00" }, Row(table, 4));
-            Assert.Equal(new[] { "PC=1+150.00", "PT=1+385.62", "45°00'00.00\"", "235.62\nLc = 212.13\nST = 150.00", "PT=1+385.62\nPI=1+300.00", "6,280,150.00", "350,300.00" }, Row(table, 5));
-            Assert.Equal(new[] { "PT=1+385.62", "PST=1+635.62", "0°00'00.00\"", "250.00", "PST=1+635.62", "6,280,400.00", "350,300.00" }, Row(table, 6));
-            Assert.Equal("LONGITUD: 635.62 m", Row(table, 7)[0]);
+            Assert.Equal(new[] { "Alineamiento", "", "Az", "Dist.", "Vértice", "Coordenadas", "" }, HostSession.Row(table, 1));
+            Assert.Equal(new[] { "", "", "", "", "PST=1+000.00", "6,280,000.00", "350,000.00" }, HostSession.Row(table, 3));
+            Assert.Equal(new[] { "PST=1+000.00", "PC=1+150.00", "90°00'00.00\"", "150.00", "PC=1+150.00", "6,280,000.00", "350,150.00" }, HostSession.Row(table, 4));
+            Assert.Equal(new[] { "PC=1+150.00", "PT=1+385.62", "45°00'00.00\"", "235.62\nLc = 212.13\nST = 150.00", "PT=1+385.62\nPI=1+300.00", "6,280,150.00", "350,300.00" }, HostSession.Row(table, 5));
+            Assert.Equal(new[] { "PT=1+385.62", "PST=1+635.62", "0°00'00.00\"", "250.00", "PST=1+635.62", "6,280,400.00", "350,300.00" }, HostSession.Row(table, 6));
+            Assert.Equal("LONGITUD: 635.62 m", HostSession.Row(table, 7)[0]);
         }
 
         [Fact]
