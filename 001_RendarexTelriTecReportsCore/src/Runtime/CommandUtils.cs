@@ -138,8 +138,9 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
                     var sampleLines = group.GetSampleLineIds().Cast<ObjectId>().Select(x => x.GetObject(OpenMode.ForRead) as SampleLine).ToList();
                     sampleLineGroups.Add(new EntityNameItem() { Entity = group, Name = group.Name, Extra = sampleLines });
                     // A group without materials is left out, so the window offers "Ninguno" for it.
-                    if (group.GetQTOMappingNames().Length > 0)
-                        materialList[group.Id] = group.GetQTOMappingNames();
+                    var materials = group.GetQTOMappingNames();
+                    if (materials.Length > 0)
+                        materialList[group.Id] = materials;
                 }
             }
 
