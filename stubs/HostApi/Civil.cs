@@ -183,11 +183,10 @@ namespace Autodesk.Civil.DatabaseServices
             {
                 var dirIn = pis[i - 1].GetVectorTo(pis[i]).Angle;
                 AlignmentCurve curve = null;
-                double back = 0;
                 if (i < pis.Count - 1 && radii[i] > 0)
                 {
                     var delta = Plane.Normalize(pis[i].GetVectorTo(pis[i + 1]).Angle - dirIn + Math.PI) - Math.PI;
-                    curve = spirals[i] > 0 ? Group(pis[i], dirIn, radii[i], spirals[i], delta, out back) : Simple(pis[i], dirIn, radii[i], delta, out back);
+                    curve = spirals[i] > 0 ? Group(pis[i], dirIn, radii[i], spirals[i], delta) : Simple(pis[i], dirIn, radii[i], delta);
                 }
                 var lineEnd = curve != null ? curve.StartPoint : pis[i];
                 if (at.GetDistanceTo(lineEnd) > 1e-9)
@@ -211,20 +210,20 @@ namespace Autodesk.Civil.DatabaseServices
             return station + curve.Length;
         }
 
-        private static AlignmentCurve Simple(Point2d pi, double dirIn, double radius, double delta, out double tangent)
+        private static AlignmentCurve Simple(Point2d pi, double dirIn, double radius, double delta)
         {
-            tangent = radius * Math.Tan(Math.Abs(delta) / 2);
+            var tangent = radius * Math.Tan(Math.Abs(delta) / 2);
             var start = pi + Plane.Direction(dirIn) * -tangent;
             return new AlignmentArc(new AlignmentSubEntityArc(start, dirIn, radius, delta));
         }
 
-        private static AlignmentCurve Group(Point2d pi, double dirIn, double radius, double spiral, double delta, out double tangent)
+        private static AlignmentCurve Group(Point2d pi, double dirIn, double radius, double spiral, double delta)
         {
             var side = Math.Sign(delta);
             var spiralIn = new AlignmentSubEntitySpiral(radius, spiral, dirIn);
             var arcDelta = Math.Abs(delta) - 2 * spiralIn.Theta;
             if (arcDelta < 0) throw new FormatException("spirals longer than the curve at " + pi);
-            tangent = (radius + spiralIn.P) * Math.Tan(Math.Abs(delta) / 2) + spiralIn.K;
+            var tangent = (radius + spiralIn.P) * Math.Tan(Math.Abs(delta) / 2) + spiralIn.K;
             var d = Plane.Direction(dirIn);
             var start = pi + d * -tangent;
             var arcStart = start + d * spiralIn.X + new Vector2d(-d.Y, d.X) * (side * spiralIn.Y);
