@@ -137,21 +137,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public const string ModelSpace = "*Model_Space";
         public const string PaperSpace = "*Paper_Space";
 
-        internal List<ObjectId> Entities = new List<ObjectId>();
+        private List<ObjectId> entities = new List<ObjectId>();
 
         public string Name { get; set; }
 
-        public ObjectId AppendEntity(Entity entity)
+        public ObjectId AppendEntity(Entity entity) => AppendEntity(entity, 0);
+
+        /// <summary>Appends the entity under the handle asked for, or the next free one for 0.</summary>
+        internal ObjectId AppendEntity(Entity entity, long handle)
         {
-            var id = Database.Add(entity);
+            var id = Database.Add(entity, handle);
             entity.OwnerId = ObjectId;
-            Entities.Add(id);
+            entities.Add(id);
             return id;
         }
 
-        public IEnumerator<ObjectId> GetEnumerator() => Entities.Where(id => id.IsValid).ToList().GetEnumerator();
+        public IEnumerator<ObjectId> GetEnumerator() => entities.Where(id => id.IsValid).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-        protected override void CopyCollections() { Entities = new List<ObjectId>(Entities); }
+        protected override void CopyCollections() { entities = new List<ObjectId>(entities); }
     }
 
     public sealed class LayerTableRecord : DBObject
@@ -274,8 +277,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal void Track(DBObject obj)
         {
-            if (!snapshots.ContainsKey(obj) && !created.Contains(obj)) snapshots[obj] = obj.Snapshot();
+            if (!Holds(obj)) snapshots[obj] = obj.Snapshot();
         }
+
+        /// <summary>Whether an abort already knows how to undo this object.</summary>
+        private bool Holds(DBObject obj) => snapshots.ContainsKey(obj) || created.Contains(obj);
 
         internal void Created(DBObject obj) => created.Add(obj);
 
@@ -286,7 +292,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             var outer = manager.Outer(this);
             if (outer != null)
             {
-                foreach (var s in snapshots) if (!outer.snapshots.ContainsKey(s.Key) && !outer.created.Contains(s.Key)) outer.snapshots[s.Key] = s.Value;
+                foreach (var s in snapshots) if (!outer.Holds(s.Key)) outer.snapshots[s.Key] = s.Value;
                 outer.created.AddRange(created);
             }
             Finish();

@@ -108,14 +108,11 @@ namespace Autodesk.AutoCAD.ApplicationServices
         }
 
         /// <summary>Adds the entity with the handle and layer of the line to the current space.</summary>
-        private ObjectId Append(List<string> t, Entity entity)
+        private void Append(List<string> t, Entity entity)
         {
             Layer(t[2], 7);
-            var id = db.Add(entity, t[1] == "-" ? 0 : long.Parse(t[1], NumberStyles.HexNumber, CultureInfo.InvariantCulture));
+            space.AppendEntity(entity, t[1] == "-" ? 0 : long.Parse(t[1], NumberStyles.HexNumber, CultureInfo.InvariantCulture));
             entity.Layer = t[2];
-            entity.OwnerId = space.ObjectId;
-            space.Entities.Add(id);
-            return id;
         }
 
         private static double Num(string s) => double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
