@@ -1,6 +1,7 @@
 using Rendarex.TelriTec.Reports.Core.Assets;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Rendarex.TelriTec.Reports.Core.Controller
@@ -62,9 +63,9 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                     {
                         raw = ParseLine(line, currentLine);
 
-                        // double.TryParse uses the current culture, so the file's decimal
-                        // separator must match it.
-                        station = double.TryParse(raw[0], out t) ? t : double.NaN;
+                        // Numbers are read with a period as decimal separator, whatever the
+                        // current culture, since the comma separates the columns.
+                        station = double.TryParse(raw[0], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
 
                         if (double.IsNaN(station))
                         {
@@ -117,8 +118,9 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         {
             char delim = ',';
 
-            // Empty fields are dropped, so "1,,2" yields two values and later columns shift left.
-            string[] raw = line.Split(delim).Where(x => x.Length > 0).ToArray<string>();
+            // Empty fields are kept, so "1,,2" yields three values and the empty one fails to
+            // parse instead of shifting later columns left.
+            string[] raw = line.Split(delim);
 
             if (raw.Length > 0)
             {
@@ -143,8 +145,8 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             //Listo con desnivel y dist
             if (idx + 1 < raw.Length)
             {
-                desnivel_value = double.TryParse(raw[idx], out t) ? t : double.NaN;
-                dist_value = double.TryParse(raw[idx + 1], out t) ? t : double.NaN;
+                desnivel_value = double.TryParse(raw[idx], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
+                dist_value = double.TryParse(raw[idx + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
 
                 if (!double.IsNaN(dist_value) && !double.IsNaN(desnivel_value))
                 {
@@ -171,9 +173,9 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         {
             double t;
 
-            double center = double.TryParse(raw[1], out t) ? t : double.NaN;
-            double desnivel = double.TryParse(raw[2], out t) ? t : double.NaN;
-            double izq = double.TryParse(raw[3], out t) ? t : double.NaN;
+            double center = double.TryParse(raw[1], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
+            double desnivel = double.TryParse(raw[2], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
+            double izq = double.TryParse(raw[3], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
 
             if (!double.IsNaN(center) && !double.IsNaN(desnivel) && !double.IsNaN(izq))
             {

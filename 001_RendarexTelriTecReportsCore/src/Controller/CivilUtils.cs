@@ -34,10 +34,8 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         public static T Load<T>(string filePath) where T : class
         {
             DataContractSerializer serializer = new DataContractSerializer(typeof(T));
-            Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-            T resources = (T)serializer.ReadObject(stream);
-            stream.Close();
-            return resources;
+            using (Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+                return (T)serializer.ReadObject(stream);
         }
 
         /// <summary>
@@ -46,9 +44,8 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         public static void Save<T>(this T obj, string filePath) where T : class
         {
             DataContractSerializer serializer = new DataContractSerializer(typeof(T));
-            Stream stream = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.None);
-            serializer.WriteObject(stream, obj);
-            stream.Close();
+            using (Stream stream = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.None))
+                serializer.WriteObject(stream, obj);
         }
 
         public static List<EarthCubicationRow> GetEarthCubicationRows(this EntityNameItem sampleLineGroup, Alignment aligment, string selMaterial)
@@ -163,7 +160,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             var curves = aligment.Entities.OfType<AlignmentCurve>().OrderBy(c => c.StartStation);
             AlignmentCurve firstCurve = curves.FirstOrDefault();
             AlignmentCurve lastCurve = curves.LastOrDefault();
-            AlignmentCurve prevCurve = firstCurve;
+            AlignmentCurve prevCurve = null;
             RectaCurvaRow prevRow;
             // A straight that opens the alignment gets vertex index 0, which is labelled INICIO.
             if (firstCurve != null && firstCurve is AlignmentLine)
@@ -171,14 +168,19 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             // Only arcs and spiral groups get vertex rows here. Straights only add a row when they
             // open or close the alignment, and in between they only affect which distance branch
             // is taken.
-            foreach (AlignmentCurve curve in curves.Where(x => x is AlignmentArc || x is AlignmentSCS))
+            foreach (AlignmentCurve curve in curves.Where(x => x is AlignmentArc || x is AlignmentSCS || x is AlignmentLine))
             {
+                if (curve is AlignmentLine) { prevCurve = curve; continue; }
                 prevRow = rows.LastOrDefault();
                 if (curve is AlignmentArc)
                 {
                     rows.Add((curve as AlignmentArc).CreateRectaCurvaRow(vIndex));
+                    // An arc that opens the alignment has no vertex before it and keeps its own
+                    // length. After the opening straight the INICIO row holds that straight's
+                    // length; a straight between two curves adds its length and the previous
+                    // vertex's tangent.
                     if (prevCurve is AlignmentLine)
-                        rows.LastOrDefault().Distance = (curve as AlignmentArc).ExternalTangent + prevRow.Distance;
+                        rows.LastOrDefault().Distance = (curve as AlignmentArc).ExternalTangent + prevRow.Distance + (prevCurve == firstCurve ? 0 : (prevCurve as AlignmentLine).Length + prevRow.Tangent);
                     else if (prevCurve is AlignmentArc)
                         rows.LastOrDefault().Distance = (curve as AlignmentArc).ExternalTangent + (prevCurve as AlignmentArc).ExternalTangent + prevRow.Distance;
                     else if (prevCurve is AlignmentSCS)

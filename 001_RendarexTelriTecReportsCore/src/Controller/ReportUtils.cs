@@ -45,11 +45,11 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         /// <param name="k">The K factor</param>
         public static void CalculateKFactor(this AlignmentArc alignment, out double k)
         {
-            // Each slope is taken from a radius line: start to center, then center to end. Each is
-            // scaled by 100 like a percent grade, and the arc length is divided by their
-            // difference. Equal slopes make the divisor zero, giving an infinite or NaN K.
-            double m1 = ((alignment.CenterPoint.Y - alignment.StartPoint.Y) / (alignment.CenterPoint.X - alignment.StartPoint.X));
-            double m2 = ((alignment.EndPoint.Y - alignment.CenterPoint.Y) / (alignment.EndPoint.X - alignment.CenterPoint.X));
+            // Each grade is the slope of the tangent at an end, which is perpendicular to the radius
+            // there. Each is scaled by 100 like a percent grade, and the arc length is divided by
+            // their difference. Equal grades make the divisor zero, giving an infinite or NaN K.
+            double m1 = -((alignment.StartPoint.X - alignment.CenterPoint.X) / (alignment.StartPoint.Y - alignment.CenterPoint.Y));
+            double m2 = -((alignment.EndPoint.X - alignment.CenterPoint.X) / (alignment.EndPoint.Y - alignment.CenterPoint.Y));
             double deg1 = (m1 * 100);
             double deg2 = (m2 * 100);
             double aDeg = deg1 - deg2;
@@ -271,9 +271,10 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         /// </summary>
         /// <param name="html">The HTML.</param>
         /// <param name="row">The row.</param>
-        public static void AddSlopeElementRow(this string html, SlopeElementRow row)
+        /// <returns>Updated HTML.</returns>
+        public static string AddSlopeElementRow(this string html, SlopeElementRow row)
         {
-            html += row.ToHTMLFormat();
+            return html + row.ToHTMLFormat();
         }
 
         /// <summary>

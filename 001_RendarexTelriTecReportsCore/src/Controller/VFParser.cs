@@ -1,6 +1,7 @@
 using Rendarex.TelriTec.Reports.Core.Assets;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Rendarex.TelriTec.Reports.Core.Controller
@@ -57,7 +58,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                     {
                         raw = ParseLine(line, currentLine);
 
-                        station = double.TryParse(raw[1], out t) ? t : double.NaN;
+                        station = double.TryParse(raw[1], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
 
                         if (double.IsNaN(station))
                         {
@@ -136,8 +137,8 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                 {
                     // dist_value is the scratch variable for this TryParse and is overwritten on
                     // the next line, so these two lines must stay in this order.
-                    desnivel_value = double.TryParse(raw[x + 1], out dist_value) ? dist_value : double.NaN;
-                    dist_value = double.TryParse(raw[x], out dist_value) ? dist_value : double.NaN;
+                    desnivel_value = double.TryParse(raw[x + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out dist_value) ? dist_value : double.NaN;
+                    dist_value = double.TryParse(raw[x], NumberStyles.Float, CultureInfo.InvariantCulture, out dist_value) ? dist_value : double.NaN;
 
                     if (!double.IsNaN(dist_value) && !double.IsNaN(desnivel_value))
                     {
@@ -170,9 +171,9 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         {
             double t;
 
-            double center = double.TryParse(raw[2], out t) ? t : double.NaN;
-            double desnivel = double.TryParse(raw[4], out t) ? t : double.NaN;
-            double izq = double.TryParse(raw[3], out t) ? t : double.NaN;
+            double center = double.TryParse(raw[2], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
+            double desnivel = double.TryParse(raw[4], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
+            double izq = double.TryParse(raw[3], NumberStyles.Float, CultureInfo.InvariantCulture, out t) ? t : double.NaN;
 
             if (!double.IsNaN(center) && !double.IsNaN(desnivel) && !double.IsNaN(izq))
             {

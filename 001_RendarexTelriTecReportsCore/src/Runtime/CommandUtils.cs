@@ -170,7 +170,7 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
         public static void SnoopAlignment()
         {
             var ed = Application.DocumentManager.MdiActiveDocument.Editor;
-            var entity = RunTransaction(Application.DocumentManager.MdiActiveDocument, (doc, tr) =>
+            var props = RunTransaction(Application.DocumentManager.MdiActiveDocument, (doc, tr) =>
             {
                 // Any entity is accepted, whatever the prompt says. The result is only cast to
                 // Entity.
@@ -180,12 +180,12 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
                 if (pr.Status != PromptStatus.OK) return null;
 
                 var id = pr.ObjectId;
-                return id.GetObject(OpenMode.ForRead) as Entity;
+                // The properties are read while the transaction still holds the entity open.
+                return GetProperties(null, id.GetObject(OpenMode.ForRead) as Entity);
             });
 
-            if (entity != null)
+            if (props != null)
             {
-                var props = GetProperties(null, entity);
                 var propsString = props.ToString();
                 ed.WriteMessage("Copiado en el porta papeles");
 

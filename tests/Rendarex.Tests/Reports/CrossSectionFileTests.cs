@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Rendarex.TelriTec.Reports.Core.Controller;
 using Rendarex.TelriTec.Reports.Core.Model;
 using Xunit;
@@ -35,6 +37,21 @@ namespace Rendarex.Tests.Reports
             var csv = new CSVVFParser(Write(".CSV", "station,elev,offset,desnivel\n0,100.5,-3.5,0.5\n0,100.5,4,0.2\n20,101,-2,-0.4\n"));
             csv.Parse();
             Assert.Equal(new[] { "st0@100.5:L:3.5:0.5:", "d:L:3.5:0.5:0", "d:R:4:0.2:0", "st20@101:L:2:-0.4:", "d:L:2:-0.4:20" }, csv.Content.Select(Describe));
+
+            // A culture with decimal commas reads the files' decimal points the same way.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                vf.Parse();
+                csv.Parse();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal("st0@100.5:L:0:0:", Describe(vf.Content[0]));
+            Assert.Equal("st0@100.5:L:3.5:0.5:", Describe(csv.Content[0]));
         }
 
         [Fact]

@@ -65,6 +65,32 @@ namespace Rendarex.Tests.Reports
         }
 
         [Fact]
+        public void RectaCurvaDistancesFollowTheVertexPolygonAndAnOpeningArcIsTakenToo()
+        {
+            // A straight, an arc, a 320.156 m side with a straight between the curves, an arc and a last straight.
+            var rows = Open<Alignment>("alignment 100 0 \"Eje\" 0 0,0 300,0,150 500,250,200 500,600\n", 0x100).GetRectaCurvaRows();
+            Assert.Equal(new[] { "INICIO", "V-1", "V-2", "FIN" }, rows.Select(r => r.VertexName));
+            Assert.Equal(300, rows[1].Distance, 6);
+            Assert.Equal(300 + Math.Sqrt(200 * 200 + 250 * 250), rows[2].Distance, 6);
+
+            // The arc's tangent (150) reaches back to the first point: there is no opening straight.
+            rows = Open<Alignment>("alignment 100 0 \"Eje\" 0 0,0 150,0,150 150,300\n", 0x100).GetRectaCurvaRows();
+            Assert.Equal(new[] { "V-1", "FIN" }, rows.Select(r => r.VertexName));
+        }
+
+        [Fact]
+        public void KFactorDividesTheArcByItsChangeOfGradeAndSlopeRowsAddToTheHtml()
+        {
+            // Grades of +2 % and -3 % on the tangents: a change of 5.
+            var arc = Open<Alignment>("alignment 100 0 \"Eje\" 0 0,0 100,2,1000 200,-1\n", 0x100).Entities.OfType<AlignmentArc>().Single();
+            arc.CalculateKFactor(out double k);
+            Assert.Equal(arc.Length / 5, k, 6);
+
+            var row = SlopeElementRow.LastRow(100, 250);
+            Assert.Equal("<table>" + row.ToHTMLFormat(), "<table>".AddSlopeElementRow(row));
+        }
+
+        [Fact]
         public void SlopeElementsReportHasTangentsAndEveryKindOfVerticalCurve()
         {
             var profile = Open<Profile>("profile 110 0 \"Rasante\" 0,100 250,105,120 500,98,60,40 650,101,50,circular 800,100\n", 0x110);

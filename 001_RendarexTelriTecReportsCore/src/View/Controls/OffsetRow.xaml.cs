@@ -72,8 +72,8 @@ namespace Rendarex.TelriTec.Reports.Core.View.Controls
             OffsetRow row = sender as OffsetRow;
             string value = e.NewValue.ToString();
             // Only the active side's box receives the text; its TextChanged then stores the
-            // distance in the entry.
-            if (row.IsLeftOffset.Value)
+            // distance in the entry. While no side is set, the right side is the active one.
+            if (row.IsLeftOffset == true)
             {
                 row.tbox_lft.Text = value;
             }
@@ -150,7 +150,7 @@ namespace Rendarex.TelriTec.Reports.Core.View.Controls
                         // Both textboxes share this handler, and the distance goes to the side set
                         // by IsLeftOffset, not to the box that raised the event. Text that doesn't
                         // parse as a double leaves the entry unchanged.
-                        if ((bool)IsLeftOffset)
+                        if (IsLeftOffset == true)
                         {
                             (List.Items[ListIndex] as VFEntry).DistanceLeft = value;
                         }

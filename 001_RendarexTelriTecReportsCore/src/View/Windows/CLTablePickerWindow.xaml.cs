@@ -23,6 +23,7 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
         public CLTablePickerWindow(string reportTitle)
         {
             InitializeComponent();
+            tableHeaders.ReportTitle = reportTitle;
         }
         private void Button_Click(object sender, System.Windows.RoutedEventArgs e)
         {
