@@ -49,6 +49,14 @@ namespace Rendarex.Tests
         public static string[] Row(Table table, int row) =>
             Enumerable.Range(0, table.Columns.Count).Select(c => table.Cells[row, c].TextString).ToArray();
 
+        /// <summary>The colour of a layer of the drawing.</summary>
+        public static Autodesk.AutoCAD.Colors.Color LayerColor(string name)
+        {
+            var db = Application.DocumentManager.MdiActiveDocument.Database;
+            using (db.TransactionManager.StartTransaction())
+                return ((LayerTableRecord)((LayerTable)db.LayerTableId.GetObject(OpenMode.ForRead))[name].GetObject(OpenMode.ForRead)).Color;
+        }
+
         /// <summary>The entities of model space, or of paper space, after the command.</summary>
         public static List<Entity> Entities(bool paperSpace = false)
         {

@@ -216,9 +216,9 @@ namespace Rendarex.SelneLor.Control
                 string intFormat = "{0:D3}";
                 string decFormat = "{1:D" + (numOfDecimals < 0 ? "2" : numOfDecimals.ToString()) + "}";
                 outputNum = string.Format(numFormat, System.Math.Round(num, numOfDecimals));
-                // The split is on '.', so this relies on a culture whose decimal separator is a
-                // period.
-                string[] decSep = outputNum.Contains('.')? outputNum.Split('.') : new string[] { "0" };
+                // The split is on the current culture's decimal separator.
+                var culture = System.Globalization.NumberFormatInfo.CurrentInfo;
+                string[] decSep = outputNum.Contains(culture.NumberDecimalSeparator)? outputNum.Split(new[] { culture.NumberDecimalSeparator }, StringSplitOptions.None) : new string[] { "0" };
                 string integer = String.Empty, decimals = String.Empty;
 
                 string sign = "";
@@ -233,7 +233,7 @@ namespace Rendarex.SelneLor.Control
                     decimals = "0";
                 }
                 // Group separators are removed before parsing; for example "1,234" parses as 1234.
-                int value = int.Parse(integer.Replace(",", ""));
+                int value = int.Parse(integer.Replace(culture.NumberGroupSeparator, ""));
                 if (value < 100)
                 {
                     // The "-" check catches values such as -0.5, whose integer part parses as 0.
@@ -252,7 +252,7 @@ namespace Rendarex.SelneLor.Control
                     // becomes 5 and is padded to "5".
                     decimals = new string(decimals.Where(x => "0123456789".Contains(x)).ToArray());
                     // The current culture settings are used to format the separators 
-                    sign += String.Format(intFormat + "." + decFormat, long.Parse(integer) , long.Parse(decimals));
+                    sign += String.Format(intFormat + (numOfDecimals == 0 ? "" : culture.NumberDecimalSeparator + decFormat), long.Parse(integer) , long.Parse(decimals));
                 }
                 else
                 {

@@ -293,12 +293,11 @@ namespace Rendarex.SelneLor.Model
             RowCount = (int)Math.Round(Math.Abs(ptMax.Y - ptMin.Y) / size);
 
             // With surpass set, a row or column is dropped when one more would pass the picked
-            // maximum; the test compares absolute multiples of size against ptMax, not offsets
-            // from ptMin.
+            // maximum, counting from ptMin.
             if (surpass)
             {
-                if ((RowCount + 1) * size > ptMax.Y) RowCount--;
-                if ((ColumnCount + 1) * size > ptMax.X) ColumnCount--;
+                if (ptMin.Y + (RowCount + 1) * size > ptMax.Y) RowCount--;
+                if (ptMin.X + (ColumnCount + 1) * size > ptMax.X) ColumnCount--;
             }
             // Max is recomputed from Min and the counts; e.g. Min (0,0), 10 columns and 7 rows of
             // 10 give Max (100,70).

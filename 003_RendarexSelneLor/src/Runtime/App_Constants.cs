@@ -16,7 +16,7 @@ namespace Rendarex.SelneLor.Runtime
         /// Color is a class, so this is a property that builds a new Color on every read instead of
         /// a const.
         /// </summary>
-        public static Color LAYER_GRID_COLOR { get { return Color.FromColorIndex(ColorMethod.ByLayer, 8); } }               //layer color
+        public static Color LAYER_GRID_COLOR { get { return Color.FromColorIndex(ColorMethod.ByAci, 8); } }               //layer color
         public const double TEXT_HEIGHT = 0.05;                                                                             //the text size factor
 
         /// <summary>
@@ -47,8 +47,8 @@ namespace Rendarex.SelneLor.Runtime
         public const bool SHOW_DEGREE_DECIMAL_SECONDS = true;            //show or not second decimal in seconds in degrees
         public const CellAlignment CELL_ALIGNMENT = CellAlignment.MiddleCenter;         //align for text in table cell
         public const string LAYER_CC_NAME = "C-ANOT-CUADRO-CONST";         // Layer name.
-        public static Color LAYER_CC_TABLE_COLOR { get { return Color.FromColorIndex(ColorMethod.ByLayer, 7); } }
-        public static Color LAYER_CC_TXT_COLOR { get { return Color.FromColorIndex(ColorMethod.ByLayer, 1); } }
+        public static Color LAYER_CC_TABLE_COLOR { get { return Color.FromColorIndex(ColorMethod.ByAci, 7); } }
+        public static Color LAYER_CC_TXT_COLOR { get { return Color.FromColorIndex(ColorMethod.ByAci, 1); } }
         public const string LAYER_CC_LABEL_NAME = "C-ANOT-CC-VERT"; //Layer Names.
 
 

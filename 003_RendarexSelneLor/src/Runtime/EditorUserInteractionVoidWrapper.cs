@@ -46,10 +46,10 @@ namespace Rendarex.SelneLor.Runtime
             // pick in the drawing. End brings the dialog back.
             using (var ui =EditorExtension.StartUserInteraction(ed,Dialog))
             {
-                // Any exception from the action is discarded. Run never throws because of the
-                // action, and End and Focus always run.
+                // Any exception from the action is reported on the command line. Run never throws
+                // because of the action, and End and Focus always run.
                 try { trAction(trParameters); }
-                catch (Exception) { }
+                catch (Exception e) { ed.WriteMessage("\n" + e.Message); }
                 ui.End();
                 // Gives keyboard focus back to the dialog after it reappears.
                 Dialog.Focus();

@@ -142,8 +142,8 @@ namespace Rendarex.SelneLor.View
                         Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.Regen();
                     });
 
-                // The void wrapper discards exceptions from the action. Vertex tagging below
-                // therefore still runs if the table was not drawn.
+                // The void wrapper reports exceptions from the action and returns. Vertex tagging
+                // below therefore still runs if the table was not drawn.
                 tr.Run(CurrentOptions);
 
                 //Etiquetado

@@ -37,6 +37,7 @@ namespace Rendarex.Tests.SelneLor
             var tags = HostSession.Entities().OfType<DBText>().ToList();
             Assert.Equal(new[] { "1", "2", "3", "4" }, tags.Select(t => t.TextString));
             Assert.True(tags[2].Position.IsEqualTo(new Point3d(350120, 6280080, 0)) && tags[2].Height == 3 && tags[2].Layer == "C-ANOT-CC-VERT");
+            Assert.Equal(new[] { "ByAci 7", "ByAci 1" }, new[] { "C-ANOT-CUADRO-CONST", "C-ANOT-CC-VERT" }.Select(HostSession.LayerColor).Select(c => c.ColorMethod + " " + c.ColorIndex));
         }
 
         [Fact]

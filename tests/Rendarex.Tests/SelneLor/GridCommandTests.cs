@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Xunit;
@@ -26,6 +27,8 @@ namespace Rendarex.Tests.SelneLor
             Assert.True(north.Position.IsEqualTo(new Point3d(0, 20, 0)) && north.Rotation == 0 && north.Height == 1);
             var east = texts.Single(t => t.TextString == "E= 40.00");
             Assert.True(east.Position.IsEqualTo(new Point3d(40, 0, 0)) && east.Rotation == Math.PI / 2);
+            var color = HostSession.LayerColor("C-Reticula-UTM");
+            Assert.True(color.ColorMethod == ColorMethod.ByAci && color.ColorIndex == 8);
         }
 
         [Fact]
@@ -61,6 +64,10 @@ namespace Rendarex.Tests.SelneLor
             Assert.True(y.Position.IsEqualTo(new Point3d(10, 38, 0)));
             Assert.Contains(paper.OfType<Line>(), l => l.StartPoint.IsEqualTo(new Point3d(37.3, 38, 0)) && l.EndPoint.IsEqualTo(new Point3d(38.7, 38, 0)));
             Assert.Empty(HostSession.Entities());
+
+            // The same viewport elsewhere on the sheet holds the same marks.
+            HostSession.Run(layout.Replace("150,105", "450,305"), "50\n\n\n\n\n", RunGrid);
+            Assert.Equal(10 * 7 * 2, HostSession.Entities(paperSpace: true).OfType<Line>().Count());
         }
     }
 }

@@ -35,10 +35,20 @@ namespace Rendarex.Tests.SelneLor
         [InlineData(-0.5, 2, "-000.50")]
         [InlineData(1234.567, 2, "1,234.57")]
         [InlineData(double.NaN, 2, "")]
-        public void TableNumbersPadSmallValuesAndGroupLargeOnes(double value, int decimals, string expected)
+        [InlineData(5.0, 0, "005")]
+        [InlineData(1234.567, 2, "1.234,57", "de-DE")]
+        [InlineData(5.5, 2, "005,50", "de-DE")]
+        public void TableNumbersPadSmallValuesAndGroupLargeOnes(double value, int decimals, string expected, string culture = "")
         {
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            Assert.Equal(expected, value.FormatNumber(decimals));
+            Thread.CurrentThread.CurrentCulture = culture == "" ? CultureInfo.InvariantCulture : new CultureInfo(culture);
+            try
+            {
+                Assert.Equal(expected, value.FormatNumber(decimals));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            }
         }
     }
 }
