@@ -27,7 +27,7 @@ namespace Rendarex.SelneLor.Civil.Model
             var first = elements.First();
             var rows = new List<CC_Aligment_Row>
             {
-                new CC_Aligment_Row(Axi, NumOfDecimals, IsAzimuth, first.StartStation, new Point3d(first.StartPoint.X, first.StartPoint.Y, 0)) { Cuerda = double.NaN }
+                new CC_Aligment_Row(Axi, NumOfDecimals, IsAzimuth, first.StartStation, new Point3d(first.StartPoint.X, first.StartPoint.Y, 0))
             };
             for (int i = 0; i < elements.Count; i++)
             {

@@ -19,7 +19,6 @@ namespace Rendarex.SelneLor.Civil.Model
             ExtractFromLineSegment(element.StartPoint, element.EndPoint);
             StartStation = startType;
             EndStationStation = endType;
-            Cuerda = double.NaN;
             if (element is AlignmentLine) return;
 
             StartStation = StationType.PC;

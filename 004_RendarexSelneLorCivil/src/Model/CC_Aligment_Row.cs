@@ -28,9 +28,9 @@ namespace Rendarex.SelneLor.Civil.Model
         public CC_Aligment_Row(Alignment axi, int numOfDecimals, bool isAzimuth, double startStation, Point3d startPoint)
         {
             // Est, Pv and Distancia start as NaN, so their cells stay blank until they are set.
-            // Cuerda is not set here and stays 0 rather than NaN, so Data treats the row as a
-            // curve until Cuerda is set to NaN.
+            // Cuerda starts as NaN too, so Data treats the row as a straight until a chord is set.
             Parent = axi;
+            Cuerda = double.NaN;
             UseAzimuth = isAzimuth;
             Est = double.NaN;
             Pv = double.NaN;
@@ -65,8 +65,9 @@ namespace Rendarex.SelneLor.Civil.Model
         {
             if (double.IsNaN(station)) return string.Empty;
             // For example, 1234.5 gives km 1.2345, mt 1 and extramt about 234.5, which yields
-            // "PST=1+234.5" before decimal formatting. Truncate rounds toward zero.
-            var km = (station / 1000.00);
+            // "PST=1+234.5" before decimal formatting. Truncate rounds toward zero. The station is
+            // rounded to the shown decimals first, so 1999.9996 gives 2+000.00 and not 1+1000.00.
+            var km = (System.Math.Round(station, NumOfDecimals) / 1000.00);
             var mt = System.Math.Truncate(km);
             var extramt = (km - mt) * 1000.00;
             return $"{stationTp}={mt}+{StringUtility.FormatNumber(extramt, NumOfDecimals)}";
