@@ -18,8 +18,8 @@ namespace Subassembly
 		private static MethodInfo _GetOutputParametersMethod = null;
 
 		/// <summary>
-		/// Runs once per AppDomain. If the DLL exists but the template is absent, it returns before
-		/// loading, so every call later hits null MethodInfo fields and throws.
+		/// Runs once per AppDomain. If the DLL exists but the template is absent, the existing DLL
+		/// is loaded as it is.
 		/// </summary>
 		static CL_TM_H02()
 		{
@@ -41,8 +41,6 @@ namespace Subassembly
 					if (dllFileTime < templateFileTime)
 						needCompile = true;
 				}
-				else
-					return;
 			}
 
 			if (needCompile)
@@ -73,8 +71,8 @@ namespace Subassembly
 		
 		private static void InitializeMethods(string dllFile)
 		{
-			// Load or reflection failures are swallowed, leaving the fields null so each later
-			// call throws.
+			// Load or reflection failures are rethrown with the DLL's path, so the type's
+			// initialization fails with the real cause.
 			try
 			{
 				System.Reflection.Assembly assem = Assembly.LoadFrom(dllFile);
@@ -86,7 +84,7 @@ namespace Subassembly
 				_GetOutputParametersMethod = type.GetMethod("GetOutputParameters");
 				_subassemblyProxy = System.Activator.CreateInstance(type);
 			}
-			catch (Exception ){}
+			catch (Exception e){ throw new ApplicationException("Failed to load proxy assembly " + dllFile, e); }
 		}
 
 		private static void CompileCodes(string sourceCodes, string[] assembliesReferenced, string outputDLLPath)

@@ -42,8 +42,7 @@ namespace Subassembly
                     if (outputWriteTime < templateWriteTime)
                         bShouldCompile = true;
                 }
-                else
-                    return;
+                // Without the template the existing library is loaded as it is.
             }
 
             if (bShouldCompile)
@@ -72,8 +71,8 @@ namespace Subassembly
         //Initialize delegates
         private static void InitializeMethods(string dllFile)
         {
-            // Any load or lookup failure is swallowed, leaving the fields null; callers then get a
-            // NullReferenceException on their first wrapper call.
+            // Any load or lookup failure is rethrown with the library's path, so the type's
+            // initialization fails with the real cause.
             try
             {
                 //Load assembly
@@ -93,8 +92,8 @@ namespace Subassembly
                 //Create proxy instance
                 _subassemblyProxy = Activator.CreateInstance(type);
             }
-            catch (Exception)
-            { }
+            catch (Exception e)
+            { throw new ApplicationException("Failed to load proxy assembly " + dllFile, e); }
         }
 
         //Do the compilation

@@ -59,15 +59,15 @@ namespace Subassembly
 				CompileCodes(proxyCSCode, libs, proxyDLLPath);
 			}
 
-			// Runs even when no compile happened; if the file is absent or unloadable, the fields
-			// stay null.
+			// Runs even when no compile happened; if the file is absent or unloadable, the type's
+			// initialization fails with that cause.
 			InitializeMethods(proxyDLLPath);
 		}
 		
 		private static void InitializeMethods(string dllFile)
 		{
-			// Every load or reflection error is swallowed, so a failure shows up later as a null
-			// reference in Draw and the other forwarding methods.
+			// Every load or reflection error is rethrown with the DLL's path, so the failure shows
+			// its real cause instead of a null reference in Draw later.
 			try
 			{
 				Assembly proxyAssembly = Assembly.LoadFrom(dllFile);
@@ -82,8 +82,9 @@ namespace Subassembly
 				// Finally try to create an instance of subassembly proxy
 				_subassemblyProxy = Activator.CreateInstance(type);
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				throw new ApplicationException("Failed to load proxy assembly " + dllFile, e);
 			}
 		}
 		

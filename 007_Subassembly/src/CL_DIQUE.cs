@@ -53,7 +53,6 @@ namespace Subassembly
             else
             {
                 // In stand-alone mode proxy dll code template doesn't exist, no need to re-compile the proxy dll.
-                return;
             }
 
             if(needToCompileProxy)
@@ -89,7 +88,7 @@ namespace Subassembly
             {
                 Assembly assemblyInstance = Assembly.LoadFrom(dllFile);
                 // Passing true makes a missing type throw instead of returning null. The catch
-                // below absorbs that exception.
+                // below rethrows it with the DLL's path.
                 Type type = assemblyInstance.GetType("Autodesk.SubassemblyComposer.CivilRuntime.CL_DIQUE", true);
 
                 _DrawMethod = type.GetMethod("Draw");
@@ -100,8 +99,9 @@ namespace Subassembly
                 // are shared, so every CL_DIQUE object forwards to this single proxy instance.
                 _subassemblyProxy = Activator.CreateInstance(type);
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                throw new ApplicationException("Failed to load proxy assembly " + dllFile, e);
             }
         }
 

@@ -58,8 +58,6 @@ namespace Subassembly
                     if (assemblyDllFileModifiedTime < templateFileModifiedTime)
                         recompile = true;
                 }
-                else
-                    return;
             }
 
             if (recompile)
@@ -84,8 +82,8 @@ namespace Subassembly
                 CompileCodes(sourceCodes, assembliesReferenced, assemblyDllPath);
             }
 
-            // Reached both after a fresh compile and when the existing DLL is at least as new as
-            // the template. Loading is skipped only by the early return above.
+            // Reached after a fresh compile, when the existing DLL is at least as new as the
+            // template, and when there is no template to compare it with.
             InitializeMethods(assemblyDllPath);
         }
 
@@ -93,13 +91,13 @@ namespace Subassembly
 
         static private void InitializeMethods(string dllFile)
         {
-            // Any load, lookup or construction failure is swallowed, leaving whichever fields were
-            // not yet assigned as null.
+            // Any load, lookup or construction failure is rethrown with the DLL's path, so the
+            // type's initialization fails with the real cause.
             try
             {
                 Assembly asm = Assembly.LoadFrom(dllFile);
                 // Passing true makes GetType throw if the type is absent, which the catch below
-                // then absorbs.
+                // then rethrows.
                 Type type = asm.GetType("Autodesk.SubassemblyComposer.CivilRuntime.HOMB_5_CAPAS__MOP_Cu_AFIN_SUBR", true);
                 _DrawMethod = type.GetMethod("Draw");
                 _GetLogicalNamesMethod = type.GetMethod("GetLogicalNames");
@@ -107,8 +105,9 @@ namespace Subassembly
                 _GetOutputParametersMethod = type.GetMethod("GetOutputParameters");
                 _subassemblyProxy = Activator.CreateInstance(type);
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                throw new System.ApplicationException("Failed to load proxy assembly " + dllFile, e);
             }
         }
 
@@ -128,8 +127,8 @@ namespace Subassembly
 
             
         /// <summary>
-        /// Each call forwards to the loaded type with no arguments. If initialization did not
-        /// complete, the static field here is null and Invoke is called on a null reference.
+        /// Each call forwards to the loaded type with no arguments. If initialization failed, the
+        /// type is unusable and the call throws a TypeInitializationException with the cause.
         /// </summary>
         public void Draw()
         {

@@ -80,6 +80,10 @@ namespace Rendarex.Tests
             var output = RunHost(dir, subassembly);
             Assert.Contains(subassembly + ".Draw (rebuilt, definition", output);
             Assert.DoesNotContain("stale", output);
+
+            // Without a template the proxy already built is loaded as it is.
+            File.Delete(template);
+            Assert.Contains(subassembly + ".Draw (rebuilt, definition", RunHost(dir, subassembly));
         }
     }
 }
