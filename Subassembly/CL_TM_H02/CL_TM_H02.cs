@@ -1,7 +1,5 @@
 using System;
 using System.Reflection;
-using System.Reflection.Emit;
-using System.Resources;
 
 namespace Subassembly
 {
@@ -50,18 +48,17 @@ namespace Subassembly
 				string compiledString = System.IO.File.ReadAllText(templateFile);
 				// Each placeholder must match the template text exactly; an unmatched one stays in
 				// the source unchanged.
-				compiledString = compiledString.Replace("%SubassemblyClassName_Proxy%", "CL_TM_H02"); 
-					compiledString = compiledString.Replace("%XamlFileName_Proxy%", "e35387b281e34a53b547fe195588fd15"); 
-					compiledString = compiledString.Replace("%Version_Proxy%", "13.3.854.0"); 
-					
+				compiledString = compiledString.Replace("%SubassemblyClassName_Proxy%", "CL_TM_H02");
+				compiledString = compiledString.Replace("%XamlFileName_Proxy%", "e35387b281e34a53b547fe195588fd15");
+				compiledString = compiledString.Replace("%Version_Proxy%", "13.3.854.0");
 
-				string autodeskAssemblyWindowFormsDllPath = "System.Windows.Forms.dll";
-				string autodeskAssemblyCSharpDllPath = "Microsoft.CSharp.dll";
-								string systemAssemblyDllPath = "System.dll";
-   								string[] sAssembliesReferenced = {autodeskAssemblyWindowFormsDllPath, autodeskAssemblyCSharpDllPath, systemAssemblyDllPath};
-								// The old DLL is removed first so a failed compile cannot leave a
-								// stale build to be loaded.
-								if (System.IO.File.Exists(dllFile))
+				string windowsFormsDllPath = "System.Windows.Forms.dll";
+				string cSharpDllPath = "Microsoft.CSharp.dll";
+				string systemAssemblyDllPath = "System.dll";
+				string[] sAssembliesReferenced = {windowsFormsDllPath, cSharpDllPath, systemAssemblyDllPath};
+				// The old DLL is removed first so a failed compile cannot leave a
+				// stale build to be loaded.
+				if (System.IO.File.Exists(dllFile))
 					System.IO.File.Delete(dllFile);
 				CompileCodes(compiledString, sAssembliesReferenced, dllFile);
 			}
@@ -95,9 +92,9 @@ namespace Subassembly
 			using (Microsoft.CSharp.CSharpCodeProvider provider = new Microsoft.CSharp.CSharpCodeProvider())
 			{
 				System.CodeDom.Compiler.CompilerResults cr = provider.CompileAssemblyFromSource(cp, new string[] { sourceCodes });
- 				if (cr.Errors.HasErrors)
+				if (cr.Errors.HasErrors)
 				{
-   					throw new ApplicationException("Failed to compile assembly from source!" + cr.Errors.ToString());
+					throw new ApplicationException("Failed to compile assembly from source!" + cr.Errors.ToString());
 				}
 			}
 		}
