@@ -25,8 +25,8 @@ namespace Subassembly
             string outputDLLFile = System.IO.Path.Combine(xamlFolderPath, "0c9a68a78e034a75b496b8f1fb5067cf_Proxy.dll");
 
             // Create proxy
-            string assemblyPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
-            string proxyTemplatePath = System.IO.Path.Combine(assemblyPath, "ProxyDllTemplate.tpl");
+            string executableFolderPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
+            string proxyTemplatePath = System.IO.Path.Combine(executableFolderPath, "ProxyDllTemplate.tpl");
             
             bool bShouldCompile = false;
             if (!File.Exists(outputDLLFile))
@@ -102,8 +102,7 @@ namespace Subassembly
             string[] assembliesReferenced,
             string outputDLLPath)
         {
-            // The final true asks for the output library in memory as well as on disk; the file
-            // path still decides what InitializeMethods loads.
+            // The final true asks for debug information in the output library.
             CompilerParameters cp = new CompilerParameters(assembliesReferenced, outputDLLPath, true);
             cp.GenerateExecutable = false;
 
