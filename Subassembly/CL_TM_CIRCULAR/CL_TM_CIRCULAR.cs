@@ -17,8 +17,8 @@ namespace Subassembly
 			_GetInputParametersMethod = null;
 			_GetOutputParametersMethod = null;
 
-			string codeBase = Assembly.GetExecutingAssembly().Location;
-			string proxyDLLPath = Path.Combine(Path.GetDirectoryName(codeBase), "a8c4729196d947f3b03e948ab3a2cb1f" + s_Proxy + ".dll");
+			string assemblyLocation = Assembly.GetExecutingAssembly().Location;
+			string proxyDLLPath = Path.Combine(Path.GetDirectoryName(assemblyLocation), "a8c4729196d947f3b03e948ab3a2cb1f" + s_Proxy + ".dll");
 			string templatePath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), s_ProxyDllTemplate);
 			bool needRecreateDLL = false;
 			if (File.Exists(proxyDLLPath))
@@ -27,10 +27,10 @@ namespace Subassembly
 				{
 					// Check last write time of DLL and template file to see whether it's
 					// up to date
-					DateTime dllCreateTime = File.GetLastWriteTime(proxyDLLPath);
-					DateTime tplCreateTime = File.GetLastWriteTime(templatePath);
+					DateTime dllWriteTime = File.GetLastWriteTime(proxyDLLPath);
+					DateTime tplWriteTime = File.GetLastWriteTime(templatePath);
 					// A strictly older DLL is rebuilt; equal timestamps keep the existing DLL.
-					if (dllCreateTime < tplCreateTime)
+					if (dllWriteTime < tplWriteTime)
 						needRecreateDLL = true;
 				}
 				else
