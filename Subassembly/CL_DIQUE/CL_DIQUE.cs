@@ -6,7 +6,8 @@ using System.Windows.Forms;
 using Microsoft.CSharp;
 
 namespace Subassembly
-{   internal class CL_DIQUE
+{
+    internal class CL_DIQUE
     {
         static object _subassemblyProxy = null;
         static MethodInfo _DrawMethod = null;
@@ -66,10 +67,10 @@ namespace Subassembly
                 proxyCodes = proxyCodes.Replace("%XamlFileName_Proxy%", "3fe364e98b454d7cb8d4b21d62f40b21");
                 proxyCodes = proxyCodes.Replace("%Version_Proxy%", "13.3.854.0");
 
-                string compiledAssemblyDependencies_3 = "System.Windows.Forms.dll";
-                string compiledAssemblyDependencies_4 = "Microsoft.CSharp.dll";
-                string compiledAssemblyDependencies_5 = "System.dll";
-                string[] assembliesReferenced = new string[] { compiledAssemblyDependencies_3, compiledAssemblyDependencies_4, compiledAssemblyDependencies_5 };
+                string windowsFormsDll = "System.Windows.Forms.dll";
+                string cSharpDll = "Microsoft.CSharp.dll";
+                string systemDll = "System.dll";
+                string[] assembliesReferenced = new string[] { windowsFormsDll, cSharpDll, systemDll };
 
                 // Delete old version proxy dll
                 if (File.Exists(proxyDllPath))
