@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 
-
-
-
 namespace Subassembly
 {
     internal class HOMB_5_CAPAS__MOP_Cu_AFIN_SUBR
@@ -69,10 +66,10 @@ namespace Subassembly
                 sourceCodes = sourceCodes.Replace("%XamlFileName_Proxy%", "10c42604ae684d25a00da8c66b0241a7");
                 sourceCodes = sourceCodes.Replace("%Version_Proxy%", "13.3.854.0");
 
-                string assemblyReferenceInClr1 = "System.Windows.Forms.dll";
-                string assemblyReferenceInClr2 = "Microsoft.CSharp.dll";
-                string assemblyReferenceInClr3 = "System.dll";
-                string[] assembliesReferenced = { assemblyReferenceInClr1, assemblyReferenceInClr2, assemblyReferenceInClr3 };
+                string windowsFormsDll = "System.Windows.Forms.dll";
+                string cSharpDll = "Microsoft.CSharp.dll";
+                string systemDll = "System.dll";
+                string[] assembliesReferenced = { windowsFormsDll, cSharpDll, systemDll };
 
                 // The old DLL is removed before compiling so the compiler writes a new file at the
                 // same path.
