@@ -25,13 +25,13 @@ namespace Rendarex.SelneLor
         /// command calls.
         /// </summary>
         static CC_Langle CurrentLangle;
-        [CommandMethod("RTUTM_CK")]
+        [CommandMethod(CMD_Constants.CMD_RETICULA)]
         public void CreateGrid()
         {
             CreateGridCMD();
         }
 
-        [CommandMethod("CCMEX")]
+        [CommandMethod(CMD_Constants.CMD_CCPOL_MEX)]
         public void ShowCCGRID()
         {
             CreateShowCC(new CCSelectionOptions());
@@ -52,18 +52,18 @@ namespace Rendarex.SelneLor
             double dbSpace;
             if (IsModelSpace() == true)
             {
-                Picker pLimInfP = new Picker(Notices.SelPt_BottomLeft);
+                Picker picker = new Picker(Notices.SelPt_BottomLeft);
                 // The && chain stops at the first prompt that fails, so a cancelled prompt draws
                 // nothing.
-                if (pLimInfP.Point(out ptLimInf) && pLimInfP.Point(ptLimInf, out ptLimSup, Notices.SelPt_TopRight) && pLimInfP.DoubleNumber(out dbSpace, Notices.SelGridSpace, 20))
+                if (picker.Point(out ptLimInf) && picker.Point(ptLimInf, out ptLimSup, Notices.SelPt_TopRight) && picker.DoubleNumber(out dbSpace, Notices.SelGridSpace, App_Constants.DEFAULT_GRID_SIZE))
                 {
                     GridUTM grid = new GridUTM(ptLimInf, ptLimSup, dbSpace);
                     string result;
-                    if (pLimInfP.KeyWords(out result, Notices.FormatXY, Notices.FormatNE, Notices.SelFormat))
+                    if (picker.KeyWords(out result, Notices.FormatXY, Notices.FormatNE, Notices.SelFormat))
                     {
                         // Any answer other than the NE keyword selects XY. If the keyword prompt
                         // fails, UseXY keeps the value GridUTM already holds.
-                        grid.UseXY = (result == Notices.FormatNE) ? false : true;
+                        grid.UseXY = result != Notices.FormatNE;
                     }
                     grid.Draw();
                 }
@@ -71,7 +71,7 @@ namespace Rendarex.SelneLor
             else
             {
                 Picker picker = new Picker(Notices.SelViewPort);
-                Entity  ent;
+                Entity ent;
                 if (picker.Entity(new Type[] { typeof(Viewport) }, out ent))
                 {
                     ptLimInf = ent.GeometricExtents.MinPoint;

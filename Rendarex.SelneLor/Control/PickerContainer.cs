@@ -137,12 +137,12 @@ namespace Rendarex.SelneLor.Control
             ppo.DefaultValue = defaultValue;
             // Pressing Enter takes defaultValue, 20 unless given.
             ppo.UseDefaultValue = true;
-            PromptDoubleResult resDobule = Ed.GetDouble(ppo);
-            if (resDobule.Status == PromptStatus.OK)
+            PromptDoubleResult resDouble = Ed.GetDouble(ppo);
+            if (resDouble.Status == PromptStatus.OK)
             {
-                num = resDobule.Value;
+                num = resDouble.Value;
             }
-            return resDobule.Status == PromptStatus.OK;
+            return resDouble.Status == PromptStatus.OK;
         }
         //Selección por palabra clave
         public bool KeyWords(out string optRes, string opt1, string opt2, string msg="")

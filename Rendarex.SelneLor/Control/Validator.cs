@@ -129,7 +129,7 @@ namespace Rendarex.SelneLor.Control
             if (pl != null)
             {
                 // Makes sure the label layer exists before any text is placed on it.
-                new AutoCADLayer("C-ANOT-CC-VERT", App_Constants.LAYER_CC_TXT_COLOR);
+                new AutoCADLayer(App_Constants.LAYER_CC_LABEL_NAME, App_Constants.LAYER_CC_TXT_COLOR);
                 TransactionVoidWrapper<object> trans =
                                 new TransactionVoidWrapper<object>(DrawerTransactions.DrawPolylineVertices);
                 // The argument order must match what DrawPolylineVertices casts: pl, startIndex,

@@ -125,12 +125,12 @@ namespace Rendarex.SelneLor.Model
             EntTable.GenerateLayout();
             // The layer is created after layout, so a bad layer name fails construction only once
             // the table object exists.
-            Layer = new AutoCADLayer("C-ANOT-CUADRO-CONST",App_Constants.LAYER_CC_TABLE_COLOR);
+            Layer = new AutoCADLayer(App_Constants.LAYER_CC_NAME,App_Constants.LAYER_CC_TABLE_COLOR);
         }
         public virtual void SetRowHeight() 
         {
             // Row height is three times the text height; text size 2 gives rows 6 units tall.
-            EntTable.SetRowHeight(3 * Tab_Style.TextSize);
+            EntTable.SetRowHeight(App_Constants.ROW_HEIGHT * Tab_Style.TextSize);
         }
         public virtual void SetColumnWidth()
         {
@@ -146,7 +146,7 @@ namespace Rendarex.SelneLor.Model
         }
         public virtual void AddData(int rowIndex, int colIndex, string value)
         {
-            EntTable.Cells[rowIndex, colIndex].Alignment = CellAlignment.MiddleCenter;
+            EntTable.Cells[rowIndex, colIndex].Alignment = App_Constants.CELL_ALIGNMENT;
             EntTable.Cells[rowIndex, colIndex].TextString = value;
             EntTable.Cells[rowIndex, colIndex].TextHeight = Tab_Style.TextSize;
         }
@@ -285,8 +285,8 @@ namespace Rendarex.SelneLor.Model
             Min = ptMin;
             Max = ptMax;
             Size = size;
-            Style = GridStyleUTM.Lines;
-            Layer = new AutoCADLayer("C-Reticula-UTM", App_Constants.LAYER_GRID_COLOR);
+            Style = App_Constants.GRID_STYLE;
+            Layer = new AutoCADLayer(App_Constants.LAYER_GRID_NAME, App_Constants.LAYER_GRID_COLOR);
             // Counts are rounded, not truncated: a span of 95 with size 10 gives 10 cells, so Max
             // can grow past the picked point.
             ColumnCount = (int)Math.Round(Math.Abs(ptMax.X - ptMin.X) / size);
@@ -442,13 +442,13 @@ namespace Rendarex.SelneLor.Model
             // from the current culture.
             if (UseXY)
             {
-                format1 = "Y= {0:N2}";
-                format2 = "X= {0:N2}";
+                format1 = App_Constants.Y_AXIS_FORMAT;
+                format2 = App_Constants.X_AXIS_FORMAT;
             }
             else
             {
-                format1 = "N= {0:N2}";
-                format2 = "E= {0:N2}";
+                format1 = App_Constants.N_AXIS_FORMAT;
+                format2 = App_Constants.E_AXIS_FORMAT;
             }
         }
         private void AddText(ref List<Entity> entList, string txtString,Point3d insPt,double rotation = 0)
@@ -459,7 +459,7 @@ namespace Rendarex.SelneLor.Model
             txt.Rotation = rotation;
             // Label height is one twentieth of the grid spacing; a 100-unit grid gives text 5
             // units tall.
-            txt.Height = Size * (1d/20d);
+            txt.Height = Size * App_Constants.TEXT_HEIGHT;
             txt.Layer = Layer.Name;
             entList.Add(txt);
         }

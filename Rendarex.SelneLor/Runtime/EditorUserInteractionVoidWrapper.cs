@@ -40,7 +40,6 @@ namespace Rendarex.SelneLor.Runtime
             var DocMgr = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager;
             var doc = DocMgr.MdiActiveDocument;
             var ed = doc.Editor;
-            var db = doc.Database;
 
             // While the interaction is active the editor hides the modal dialog so the user can
             // pick in the drawing. End brings the dialog back.

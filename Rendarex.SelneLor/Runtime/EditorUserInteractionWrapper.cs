@@ -41,7 +41,6 @@ namespace Rendarex.SelneLor.Runtime
             var DocMgr = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager;
             var doc = DocMgr.MdiActiveDocument;
             var ed = doc.Editor;
-            var db = doc.Database;
             // Stays at default(Output), null for reference types, unless the action returns.
             Output result = default(Output);
             using (var ui = EditorExtension.StartUserInteraction(ed, Dialog))

@@ -1,7 +1,6 @@
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.DatabaseServices;
 using System;
-using System.ComponentModel.Design;
 using Document = Autodesk.AutoCAD.ApplicationServices.Document;
 
 namespace Rendarex.SelneLor.Runtime
@@ -21,8 +20,7 @@ namespace Rendarex.SelneLor.Runtime
         }
         public Output Run(params Input[] trParameters) 
         {
-            Output output;
-            output = default(Output);
+            Output output = default(Output);
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
             using (Transaction tr = doc.Database.TransactionManager.StartTransaction()) 

@@ -65,16 +65,16 @@ namespace Rendarex.SelneLor.Control.Transactions
             for (int i = 0; i < ord.Length; i++)
             {
                 // Labels count up from startIndex while vertex indices follow the order in ord.
-                CreatDBText(tr, currentSpace, (startIndex + i).ToString(), txtHeight, pl.GetPoint3dAt(ord[i]));
+                CreateDBText(tr, currentSpace, (startIndex + i).ToString(), txtHeight, pl.GetPoint3dAt(ord[i]));
             }
         }
 
-        private static void CreatDBText(Transaction tr,BlockTableRecord blkRec,string txtValue,double txtHeight,Point3d insPt)
+        private static void CreateDBText(Transaction tr,BlockTableRecord blkRec,string txtValue,double txtHeight,Point3d insPt)
         {
             DBText txt = new DBText();
             txt.Height = txtHeight;
             // This layer must already exist in the drawing; Tag creates it first.
-            txt.Layer = "C-ANOT-CC-VERT";
+            txt.Layer = App_Constants.LAYER_CC_LABEL_NAME;
             txt.Position = insPt;
             txt.TextString = txtValue;
             blkRec.AppendEntity(txt);

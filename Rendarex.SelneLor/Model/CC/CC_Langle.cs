@@ -1,4 +1,5 @@
 using Rendarex.SelneLor.Resources;
+using Rendarex.SelneLor.Runtime;
 using System.Globalization;
 
 namespace Rendarex.SelneLor.Model.CC
@@ -10,7 +11,7 @@ namespace Rendarex.SelneLor.Model.CC
         /// </summary>
         public CC_Langle()
         {
-            var subCul = SelectLanguage(ResourceRegion.Chile_Paraguay_Uruguay);
+            var subCul = SelectLanguage(App_Constants.CURRENT_REGION);
 
             Notices.Culture = subCul;
             CC_Res.Culture = subCul;

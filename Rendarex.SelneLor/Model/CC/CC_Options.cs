@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Rendarex.SelneLor.Resources;
+using Rendarex.SelneLor.Runtime;
 using System.Windows.Forms;
 
 namespace Rendarex.SelneLor.Model.CC
@@ -19,7 +20,7 @@ namespace Rendarex.SelneLor.Model.CC
         /// </summary>
         public string AreaFormatted
         {
-            get { return string.Format("ÁREA: {0:N} m2", StringUtility.FormatNumber(Pl.Area, NumOfDecimals)); }
+            get { return string.Format(App_Constants.AREA_FORMAT, StringUtility.FormatNumber(Pl.Area, NumOfDecimals)); }
         }
 
         /// <summary>
@@ -137,8 +138,7 @@ namespace Rendarex.SelneLor.Model.CC
         {
             var arc = Pl.GetArcSegment2dAt(plIndex);
 
-            var prueba = 4 * Math.Atan(Math.Abs(Pl.GetBulgeAt(plIndex))) * arc.Radius;
-            return prueba;
+            return 4 * Math.Atan(Math.Abs(Pl.GetBulgeAt(plIndex))) * arc.Radius;
         }
 
         private void ExtractFromLineSegment(ref CC_Row row, Point2d p0, Point2d pn)
@@ -208,10 +208,9 @@ namespace Rendarex.SelneLor.Model.CC
         {
             bool isVertex = Validator.IsVertexValid(pt, Pl);
             bool isVertexEst = Validator.IsVertexValid(PtEst, Pl);
-            // True when pt differs from PtEst, despite the name.
-            bool isEqEst = !pt.IsEqualTo(PtEst);
+            bool isNotEqEst = !pt.IsEqualTo(PtEst);
             //Validador de vertice
-            if(isVertex && isEqEst && isVertexEst)
+            if(isVertex && isNotEqEst && isVertexEst)
             {
                 //Validador de pt siguiente a PtEst
                 if (Validator.IsNextOrBefore(pt, PtEst, Pl)){
@@ -229,7 +228,7 @@ namespace Rendarex.SelneLor.Model.CC
                 MessageBox.Show(Errors.SelFirstPtEst);
             else if (!isVertex)
                 MessageBox.Show(Errors.PtNotBelong);
-            else if (!isEqEst)
+            else if (!isNotEqEst)
                 MessageBox.Show(Errors.PtDefinedAsEST);
             else
                 MessageBox.Show(Errors.PtInvalid);
@@ -242,7 +241,7 @@ namespace Rendarex.SelneLor.Model.CC
             bool success = IsValid();
             // Reset first, so a failed validation leaves PtEstIndex at -1.
             PtEstIndex = -1;
-            var tempPtPV = -1;
+            var ptPVIndex = -1;
 
             if (success)
             {
@@ -255,17 +254,17 @@ namespace Rendarex.SelneLor.Model.CC
                     }
                     else if (Pl.GetPoint3dAt(i).IsEqualTo(PtPV))
                     {
-                        tempPtPV = i;
+                        ptPVIndex = i;
                     }
 
-                    if (PtEstIndex != -1 && tempPtPV != -1)
+                    if (PtEstIndex != -1 && ptPVIndex != -1)
                         break;
                 }
 
                 // Forward when PV is the next vertex, including the wrap from the last vertex to
                 // 0. Example: 5 vertices, EST 4, PV 0 → forward. Anything else is treated as
                 // backward, relying on ValidatePV's adjacency check.
-                NextDirection = (PtEstIndex == tempPtPV - 1) || (PtEstIndex == Pl.NumberOfVertices - 1 && tempPtPV == 0);
+                NextDirection = (PtEstIndex == ptPVIndex - 1) || (PtEstIndex == Pl.NumberOfVertices - 1 && ptPVIndex == 0);
             }
 
             return success;
