@@ -3,19 +3,20 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Runtime;
 using Rendarex.TelriTec.Reports.Core.View.Windows;
 using Rendarex.SelneLor.Civil.Model;
+using Rendarex.SelneLor.Civil.Runtime;
 using Rendarex.SelneLor.Civil.View;
 
 namespace Rendarex.SelneLor.Civil
 {
     public class Commands
     {
-        [CommandMethod("RTUTM")]
+        [CommandMethod(CMD_Constants.CMD_RETICULA)]
         public void CreateGrid() => Rendarex.SelneLor.Commands.CreateGridCMD();
 
-        [CommandMethod("CCMEX")]
+        [CommandMethod(CMD_Constants.CMD_CCPOL_MEX)]
         public void ShowCC() => Rendarex.SelneLor.Commands.CreateShowCC(new Rendarex.SelneLor.Civil.Model.CCCivSelectionOptions());
 
-        [CommandMethod("CCALIMEX")]
+        [CommandMethod(CMD_Constants.CMD_CC_CIV_POL_MEX)]
         public void ShowCC_Civil() => CreateShowCC_Civil();
 
         [CommandMethod("editor")]

@@ -1,6 +1,7 @@
 using System.Globalization;
 using Rendarex.SelneLor.Civil.Resources;
 using Rendarex.SelneLor.Model;
+using Rendarex.SelneLor.Runtime;
 
 namespace Rendarex.SelneLor.Civil.Model
 {
@@ -11,7 +12,7 @@ namespace Rendarex.SelneLor.Civil.Model
         {
             // The region is fixed to Chile_Paraguay_Uruguay, so es-CL is always the culture used by the three resource
             // classes.
-            var culture = SelectLanguage(ResourceRegion.Chile_Paraguay_Uruguay);
+            var culture = SelectLanguage(App_Constants.CURRENT_REGION);
             Notices.Culture = culture;
             CC_Aligment_Res.Culture = culture;
             UI_CCAlignment_Dialog.Culture = culture;

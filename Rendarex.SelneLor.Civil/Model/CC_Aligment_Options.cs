@@ -4,6 +4,7 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.Civil.DatabaseServices;
 using Rendarex.SelneLor.Control;
 using Rendarex.SelneLor.Model;
+using Rendarex.SelneLor.Runtime;
 
 namespace Rendarex.SelneLor.Civil.Model
 {
@@ -13,7 +14,7 @@ namespace Rendarex.SelneLor.Civil.Model
         /// <summary>
         /// This reads Axi.Length, so Axi must be set first.
         /// </summary>
-        public string LengthFormatted => string.Format("LONGITUD: {0:N} m",
+        public string LengthFormatted => string.Format(App_Constants.LENGTH_FORMAT,
             StringUtility.FormatNumber(Axi.Length, NumOfDecimals));
 
         /// <summary>

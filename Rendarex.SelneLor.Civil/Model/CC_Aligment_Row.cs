@@ -10,7 +10,7 @@ namespace Rendarex.SelneLor.Civil.Model
     public partial class CC_Aligment_Row : BasicRow
     {
         public StationType StartStation;
-        public StationType EndStationStation;
+        public StationType EndStation;
         public double PI;
         public double Est;
         public double Pv;
@@ -20,7 +20,7 @@ namespace Rendarex.SelneLor.Civil.Model
 
         /// <inheritdoc />
         public override Autodesk.AutoCAD.DatabaseServices.Handle Handle =>
-            ((DBObject)Parent as Alignment).Handle;
+            (Parent as Alignment).Handle;
 
         /// <summary>
         ///     Constructor
@@ -38,12 +38,11 @@ namespace Rendarex.SelneLor.Civil.Model
             X = startPoint.X;
             Y = startPoint.Y;
             NumOfDecimals = numOfDecimals;
-            Parent = axi;
             Azimut = string.Empty;
             Rumbo = string.Empty;
             Distancia = double.NaN;
             StartStation = StationType.PST;
-            EndStationStation = StationType.PST;
+            EndStation = StationType.PST;
         }
 
         /// <summary>
@@ -80,11 +79,11 @@ namespace Rendarex.SelneLor.Civil.Model
         {
             get
             {
-                var c = string.Empty;
-                var f = FormatStation(EndStationStation, V);
+                var distanceCell = string.Empty;
+                var stationCell = FormatStation(EndStation, V);
                 // A zero distance leaves the cell blank. A NaN distance is not equal to 0, so it
                 // falls through to the next check.
-                if ((Distancia) == 0) c = string.Empty;
+                if (Distancia == 0) distanceCell = string.Empty;
                 else
                 {
                     // A NaN Cuerda marks a straight segment. Otherwise the cell stacks the
@@ -92,17 +91,17 @@ namespace Rendarex.SelneLor.Civil.Model
                     // added under V.
                     if (double.IsNaN(Cuerda))
                     {
-                        c = StringUtility.FormatNumber(Distancia, NumOfDecimals);
-                        if (Distancia <= 0) c = string.Empty;
+                        distanceCell = StringUtility.FormatNumber(Distancia, NumOfDecimals);
+                        if (Distancia <= 0) distanceCell = string.Empty;
                     }
                     else
                     {
-                        var cord = new StringBuilder();
-                        cord.Append(StringUtility.FormatNumber(Distancia, NumOfDecimals));
-                        cord.Append($"\nLc = {StringUtility.FormatNumber(Cuerda, NumOfDecimals)}");
-                        cord.Append($"\nST = {StringUtility.FormatNumber(ST, NumOfDecimals)}");
-                        c = cord.ToString();
-                        if (PI != 0) f += $"\n{FormatStation(StationType.PI, PI)}";
+                        var chord = new StringBuilder();
+                        chord.Append(StringUtility.FormatNumber(Distancia, NumOfDecimals));
+                        chord.Append($"\nLc = {StringUtility.FormatNumber(Cuerda, NumOfDecimals)}");
+                        chord.Append($"\nST = {StringUtility.FormatNumber(ST, NumOfDecimals)}");
+                        distanceCell = chord.ToString();
+                        if (PI != 0) stationCell += $"\n{FormatStation(StationType.PI, PI)}";
                     }
                 }
 
@@ -111,10 +110,10 @@ namespace Rendarex.SelneLor.Civil.Model
                 return new[]
                 {
                     FormatStation(StartStation, Est),
-                    FormatStation(EndStationStation, Pv),
+                    FormatStation(EndStation, Pv),
                     UseAzimuth ? Azimut : Rumbo,
-                    c,
-                    f,
+                    distanceCell,
+                    stationCell,
                     StringUtility.FormatNumber(Y, NumOfDecimals),
                     StringUtility.FormatNumber(X, NumOfDecimals)
                 };

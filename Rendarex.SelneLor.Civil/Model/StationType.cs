@@ -12,7 +12,6 @@ namespace Rendarex.SelneLor.Civil.Model
     /// None is -1 so that the named station types keep the values 0 through 3.
     /// </summary>
     public enum StationType
-
     {
         None= -1,
         PST,

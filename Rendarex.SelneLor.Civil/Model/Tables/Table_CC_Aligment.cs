@@ -1,6 +1,7 @@
 using System;
 using Autodesk.AutoCAD.DatabaseServices;
 using Rendarex.SelneLor.Model;
+using Rendarex.SelneLor.Runtime;
 using Rendarex.SelneLor.Civil.Resources;
 using Table = Rendarex.SelneLor.Model.Table;
 
@@ -45,7 +46,7 @@ namespace Rendarex.SelneLor.Civil.Model.Tables
         }
         public override void AddData(int rowIndex, int colIndex, string value)
         {
-            EntTable.Cells[rowIndex, colIndex].Alignment= CellAlignment.MiddleCenter; 
+            EntTable.Cells[rowIndex, colIndex].Alignment = App_Constants.CELL_ALIGNMENT;
             EntTable.Cells[rowIndex, colIndex].TextString = value;
             EntTable.Cells[rowIndex, colIndex].TextHeight = Tab_Style.TextSize;
         }

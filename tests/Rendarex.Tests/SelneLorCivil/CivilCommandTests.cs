@@ -47,7 +47,7 @@ namespace Rendarex.Tests.SelneLorCivil
                 Assert.Equal(6, rows.Count);
                 Assert.True(double.IsNaN(rows[0].Cuerda) && double.IsNaN(rows[0].Est) && rows[0].V == 0);
                 Assert.Equal("PST PC PT PC PT", string.Join(" ", rows.Skip(1).Select(r => r.StartStation)));
-                Assert.Equal("PC PT PC PT PST", string.Join(" ", rows.Skip(1).Select(r => r.EndStationStation)));
+                Assert.Equal("PC PT PC PT PST", string.Join(" ", rows.Skip(1).Select(r => r.EndStation)));
                 Assert.True(double.IsNaN(rows[1].Cuerda) && double.IsNaN(rows[3].Cuerda) && double.IsNaN(rows[5].Cuerda));
                 // The simple arc: tangent 150·tan(Δ/2) with Δ = atan(250/200), its chord, and the PI 300 m from the start.
                 var delta = Math.Atan2(250, 200);

@@ -18,11 +18,11 @@ namespace Rendarex.SelneLor.Civil.Model
             Distancia = element.Length;
             ExtractFromLineSegment(element.StartPoint, element.EndPoint);
             StartStation = startType;
-            EndStationStation = endType;
+            EndStation = endType;
             if (element is AlignmentLine) return;
 
             StartStation = StationType.PC;
-            EndStationStation = StationType.PT;
+            EndStation = StationType.PT;
             Cuerda = element.StartPoint.GetDistanceTo(element.EndPoint);
             var arc = element as AlignmentArc;
             var group = element as AlignmentSCS;
