@@ -1,5 +1,6 @@
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.Settings;
+using Rendarex.TelriTec.Reports.Core.Assets;
 using Rendarex.TelriTec.Reports.Core.Model;
 using System;
 using System.Collections.Generic;
@@ -17,8 +18,8 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         /// </summary>
         private static string FormatVertex(this int vIndex)
         {
-            if (vIndex == 0) return "INICIO";
-            if (vIndex == -1) return "FIN";
+            if (vIndex == 0) return Constants.VERTEX_INITIAL;
+            if (vIndex == -1) return Constants.VERTEX_END;
             return $"V-{vIndex}";
         }
 
@@ -48,7 +49,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                 serializer.WriteObject(stream, obj);
         }
 
-        public static List<EarthCubicationRow> GetEarthCubicationRows(this EntityNameItem sampleLineGroup, Alignment aligment, string selMaterial)
+        public static List<EarthCubicationRow> GetEarthCubicationRows(this EntityNameItem sampleLineGroup, Alignment alignment, string selMaterial)
         {
             List<EarthCubicationRow> earthCubicationRows = new List<EarthCubicationRow>();
             SampleLineGroup slCollection = sampleLineGroup.Entity as SampleLineGroup;
@@ -61,14 +62,14 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             // lines in the same order as the results, and no more of them.
             foreach (SampleLine sampleLine in (sampleLineGroup.Extra as List<SampleLine>).OfType<SampleLine>())
             {
-                Dictionary<VolumeReportType, double> quatification = QuantifyAtStation(qtoSectionalResult, vIndex);
+                Dictionary<VolumeReportType, double> quantification = QuantifyAtStation(qtoSectionalResult, vIndex);
                 // The first row keeps a partial distance of 0. Later rows take the gap between
                 // this result's station and the previous one. For example, stations 20 and 40 give
                 // 20.
                 if (vIndex > 0)
                     d = qtoSectionalResult[vIndex].Station - qtoSectionalResult[vIndex - 1].Station;
 
-                earthCubicationRows.Add(CreateRectaCurvaRow(quatification, d, qtoSectionalResult[vIndex].Station));
+                earthCubicationRows.Add(CreateEarthCubicationRow(quantification, d, qtoSectionalResult[vIndex].Station));
                 vIndex++;
             }
 
@@ -79,10 +80,10 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         /// Returns the lengths of the alignment elements in station order. Every element is
         /// included, straights as well as curves.
         /// </summary>
-        public static double[] GetDistanceGroup(this Alignment aligment)
+        public static double[] GetDistanceGroup(this Alignment alignment)
         {
             List<double> distances = new List<double>();
-            foreach (AlignmentEntity aEnt in aligment.Entities.OfType<AlignmentEntity>()
+            foreach (AlignmentEntity aEnt in alignment.Entities.OfType<AlignmentEntity>()
                                                             .Where(x => x is AlignmentCurve)
                                                             .OrderBy(y => (y as AlignmentCurve).StartStation))
             {
@@ -96,7 +97,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         /// The dictionary must contain the cut and fill area, incremental volume and cumulative
         /// volume keys, or a KeyNotFoundException is thrown.
         /// </summary>
-        public static EarthCubicationRow CreateRectaCurvaRow(Dictionary<VolumeReportType, double> quantification,
+        public static EarthCubicationRow CreateEarthCubicationRow(Dictionary<VolumeReportType, double> quantification,
                                                              double distance,
                                                              double distAcum)
         {
@@ -153,11 +154,11 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         /// Vertex numbering starts at 1 and advances once per arc or spiral group. The alignment
         /// ends use the labels INICIO and FIN instead of numbers.
         /// </summary>
-        public static List<RectaCurvaRow> GetRectaCurvaRows(this Alignment aligment)
+        public static List<RectaCurvaRow> GetRectaCurvaRows(this Alignment alignment)
         {
             List<RectaCurvaRow> rows = new List<RectaCurvaRow>();
             int vIndex = 1;
-            var curves = aligment.Entities.OfType<AlignmentCurve>().OrderBy(c => c.StartStation);
+            var curves = alignment.Entities.OfType<AlignmentCurve>().OrderBy(c => c.StartStation);
             AlignmentCurve firstCurve = curves.FirstOrDefault();
             AlignmentCurve lastCurve = curves.LastOrDefault();
             AlignmentCurve prevCurve = null;
@@ -220,7 +221,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             {
                 VertexName = vertexName,
                 DistanceTotal = dist,
-                Angle = line.GetAngle() * 1.1111111111111112,
+                Angle = line.GetAngle() * (200d / 180d),
                 Clot = double.NaN,
                 Tangent = double.NaN,
                 Desarrollo = double.NaN,
@@ -239,7 +240,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             // and end points. The turn direction is passed to ToGradian separately.
             angle = arc.CenterPoint.GetVectorTo(arc.StartPoint).GetAngleTo(arc.CenterPoint.GetVectorTo(arc.EndPoint));
             // 180/π converts radians to degrees, so π/2 becomes 90.
-            angle *= 57.29577951308232;
+            angle *= 180 / Math.PI;
             return new RectaCurvaRow()
             {
                 VertexName = vertexName,
@@ -263,7 +264,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             angle = arc.CenterPoint.GetVectorTo(arc.StartPoint).GetAngleTo(arc.CenterPoint.GetVectorTo(arc.EndPoint));
             // 180/π converts radians to degrees, as for a plain arc. The angle is measured on the
             // central arc only.
-            angle *= 57.29577951308232;
+            angle *= 180 / Math.PI;
             return new RectaCurvaRow()
             {
                 VertexName = vertexName,
@@ -285,9 +286,9 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         public static List<SlopeElementRow> GetSlopeElementRows(this Profile profile)
         {
             List<SlopeElementRow> rows = new List<SlopeElementRow>();
-            int cIndex = 0;
-            int vIndex = 1;
-            int prevCount = profile.Entities.Count;
+            int vIndex = 0;
+            int cIndex = 1;
+            int entsCount = profile.Entities.Count;
             var entities = profile.Entities.OrderBy(x => x.StartStation);
             ProfileEntity lastEnt = entities.LastOrDefault();
 
@@ -300,23 +301,23 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                 // - 1. That counter is the one the row builders compare with entsCount - 1, so
                 // this entity takes the end-row branch.
                 if (lastEnt.EndStation == profEnt.EndStation)
-                    cIndex = prevCount - 1;
+                    vIndex = entsCount - 1;
 
                 if (profEnt is ProfileTangent)
                 {
-                    (profEnt as ProfileTangent).CreateSlopeElementRow(ref rows, distanceTotal, ref cIndex, prevCount);
+                    (profEnt as ProfileTangent).CreateSlopeElementRow(ref rows, distanceTotal, ref vIndex, entsCount);
                 }
                 else if (profEnt is ProfileParabolaSymmetric)
                 {
-                    (profEnt as ProfileParabolaSymmetric).CreateSlopeElementRow(ref rows, distanceTotal, ref cIndex, ref vIndex, prevCount);
+                    (profEnt as ProfileParabolaSymmetric).CreateSlopeElementRow(ref rows, distanceTotal, ref vIndex, ref cIndex, entsCount);
                 }
                 else if (profEnt is ProfileParabolaAsymmetric)
                 {
-                    (profEnt as ProfileParabolaAsymmetric).CreateSlopeElementRow(ref rows, distanceTotal, ref cIndex, ref vIndex, prevCount);
+                    (profEnt as ProfileParabolaAsymmetric).CreateSlopeElementRow(ref rows, distanceTotal, ref vIndex, ref cIndex, entsCount);
                 }
                 else if (profEnt is ProfileCircular)
                 {
-                    (profEnt as ProfileCircular).CreateSlopeElementRow(ref rows, distanceTotal, ref cIndex, ref vIndex, prevCount);
+                    (profEnt as ProfileCircular).CreateSlopeElementRow(ref rows, distanceTotal, ref vIndex, ref cIndex, entsCount);
                 }
             }
 
@@ -373,7 +374,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                                                                     curve.PVIElevation,
                                                                     curve.K, curve.GradeIn > curve.GradeOut);
                 // A curve at the profile start is labelled INICIO instead of a vertex number.
-                vRow.VertexName = "INICIO";
+                vRow.VertexName = Constants.VERTEX_INITIAL;
                 rows.Add(vRow);
                 rows.Add(SlopeElementRow.CurvePointRow(cIndex, curve.EndStation - curve.StartStation, curve.EndElevation, true));
             }
@@ -386,7 +387,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                                                                     curve.PVIElevation,
                                                                     curve.K, curve.GradeIn > curve.GradeOut);
                 // The curve that ends the profile is labelled FIN.
-                vRow.VertexName = "FIN";
+                vRow.VertexName = Constants.VERTEX_END;
                 rows.Add(vRow);
                 rows.Add(SlopeElementRow.CurvePointRow(cIndex, distanceTotal + curve.EndStation - curve.StartStation, curve.EndElevation, true));
             }
@@ -426,7 +427,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                                                                     curve.Length,
                                                                     curve.PVIElevation,
                                                                     curve.K, curve.GradeIn > curve.GradeOut);
-                vRow.VertexName = "INICIO";
+                vRow.VertexName = Constants.VERTEX_INITIAL;
                 rows.Add(vRow);
                 rows.Add(SlopeElementRow.CurvePointRow(cIndex, curve.EndStation - curve.StartStation, curve.EndElevation, true));
             }
@@ -438,7 +439,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                                                                     curve.Length,
                                                                     curve.PVIElevation,
                                                                     curve.K, curve.GradeIn > curve.GradeOut);
-                vRow.VertexName = "FIN";
+                vRow.VertexName = Constants.VERTEX_END;
                 rows.Add(vRow);
                 rows.Add(SlopeElementRow.CurvePointRow(cIndex, distanceTotal + curve.EndStation - curve.StartStation, curve.EndElevation, true));
             }
@@ -476,7 +477,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                                                                     curve.Length,
                                                                     curve.PVIElevation,
                                                                     curve.K, curve.GradeIn > curve.GradeOut);
-                vRow.VertexName = "INICIO";
+                vRow.VertexName = Constants.VERTEX_INITIAL;
                 rows.Add(vRow);
                 rows.Add(SlopeElementRow.CurvePointRow(cIndex, curve.EndStation - curve.StartStation, curve.EndElevation, true));
             }
@@ -488,7 +489,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
                                                                     curve.Length,
                                                                     curve.PVIElevation,
                                                                     curve.K, curve.GradeIn > curve.GradeOut);
-                vRow.VertexName = "FIN";
+                vRow.VertexName = Constants.VERTEX_END;
                 rows.Add(vRow);
                 rows.Add(SlopeElementRow.CurvePointRow(cIndex, distanceTotal + curve.EndStation - curve.StartStation, curve.EndElevation, true));
             }

@@ -50,10 +50,10 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             // their difference. Equal grades make the divisor zero, giving an infinite or NaN K.
             double m1 = -((alignment.StartPoint.X - alignment.CenterPoint.X) / (alignment.StartPoint.Y - alignment.CenterPoint.Y));
             double m2 = -((alignment.EndPoint.X - alignment.CenterPoint.X) / (alignment.EndPoint.Y - alignment.CenterPoint.Y));
-            double deg1 = (m1 * 100);
-            double deg2 = (m2 * 100);
-            double aDeg = deg1 - deg2;
-            k = alignment.Length / aDeg;
+            double grade1 = (m1 * 100);
+            double grade2 = (m2 * 100);
+            double gradeChange = grade1 - grade2;
+            k = alignment.Length / gradeChange;
         }
 
         /// <summary>
@@ -68,9 +68,7 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
             Vector2d v = p1.GetVectorTo(p2);
             // Vector2d.Angle is measured from the positive X axis in radians, so the result is 0
             // to 360 degrees.
-            double a1 = v.Angle;
-            var deg = a1 * (180 / Math.PI);
-            return deg;
+            return v.Angle * (180 / Math.PI);
         }
 
         /// <summary>
@@ -82,12 +80,12 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         /// <returns>The grade</returns>
         public static double ToGradian(this double angle, bool condition)
         {
-            // The factor 1.111… is 200/180, converting degrees to gradians. With angle 30 and
-            // condition true, (180 - 30) * 200/180 = 166.667.
+            // 200/180 converts degrees to gradians. With angle 30 and condition true,
+            // (180 - 30) * 200/180 = 166.667.
             if (!condition)
-                return (180 + angle) * 1.1111111111111112;
+                return (180 + angle) * (200d / 180d);
 
-            return (180 - angle) * 1.1111111111111112;
+            return (180 - angle) * (200d / 180d);
         }
 
         /// <summary>
@@ -103,11 +101,11 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
 
             // Splits into kilometres and metres. 12345.678 becomes "12+345.678", with metres
             // always padded to three integer digits.
-            var m1 = station / 1000;
-            var m2 = Math.Truncate(m1);
-            var dec = ((station / 1000) - (int)m1) * 1000;
+            var kilometres = station / 1000;
+            var wholeKilometres = Math.Truncate(kilometres);
+            var metres = ((station / 1000) - (int)kilometres) * 1000;
 
-            return string.Format("{0}+{1}", m2, dec.ToString("000.000"));
+            return string.Format("{0}+{1}", wholeKilometres, metres.ToString("000.000"));
         }
 
         /// <summary>
@@ -204,15 +202,15 @@ namespace Rendarex.TelriTec.Reports.Core.Controller
         {
             // Attributes are added only when set. A colspan of 0 or less omits the attribute, so
             // the cell spans one column.
-            string all = string.Empty;
+            string attributes = string.Empty;
 
             if (className.Length > 0)
-                all += string.Format(" class=\"{0}\"", className);
+                attributes += string.Format(" class=\"{0}\"", className);
 
             if (colspan > 0)
-                all += string.Format(" colspan=\"{0}\"", colspan);
+                attributes += string.Format(" colspan=\"{0}\"", colspan);
 
-            return string.Format("<td{0}>{1}</td>", all, content);
+            return string.Format("<td{0}>{1}</td>", attributes, content);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using Rendarex.TelriTec.Reports.Core.Assets;
 using Rendarex.TelriTec.Reports.Core.Controller;
 using Rendarex.TelriTec.Reports.Core.Controller.Reports.CL;
 
@@ -39,7 +40,7 @@ namespace Rendarex.TelriTec.Reports.Core.Model
         {
             return new SlopeElementRow()
             {
-                VertexName = "INICIO",
+                VertexName = Constants.VERTEX_INITIAL,
                 DistanceTotal = distance,
                 Elevation = elevation
             };
@@ -49,7 +50,7 @@ namespace Rendarex.TelriTec.Reports.Core.Model
         {
             return new SlopeElementRow()
             {
-                VertexName = "FIN",
+                VertexName = Constants.VERTEX_END,
                 DistanceTotal = distance,
                 Elevation = elevation
             };

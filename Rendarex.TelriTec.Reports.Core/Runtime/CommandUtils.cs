@@ -27,7 +27,6 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
         public static void SummonSlopeElementRowReport()
         {
             var document = Application.DocumentManager.MdiActiveDocument;
-            var ed = document.Editor;
 
             // The dialog is shown inside the transaction, so the profiles opened for read stay
             // usable while the window is open. The commit only happens after it closes.
@@ -59,7 +58,6 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
         public static void SummonRectasCurvesReport()
         {
             var document = Application.DocumentManager.MdiActiveDocument;
-            var ed = document.Editor;
 
             RunTransaction<Entity>(document, (doc, tr) =>
             {
@@ -86,7 +84,6 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
         public static void SummonEarthCubicReport()
         {
             var document = Application.DocumentManager.MdiActiveDocument;
-            var ed = document.Editor;
 
             RunTransaction<Entity>(document, (doc, tr) =>
             {
@@ -98,7 +95,7 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
                 // With AllowNone set, pressing Enter returns status None instead of prompting
                 // again.
                 options.AllowNone = true;
-                PromptDoubleResult penData1 = doc.Editor.GetDouble(options);
+                PromptDoubleResult cutDistance = doc.Editor.GetDouble(options);
 
                 var alignments = new List<EntityNameItem>();
                 var sampleLineGroups = new List<EntityNameItem>();
@@ -211,12 +208,12 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
                     {
                         var propValue = prop.GetValue(data, null);
 
-                        if (propValue is string @stringValue)
-                            jObj.Add(prop.Name, @stringValue);
-                        else if (propValue is int @intValue)
-                            jObj.Add(prop.Name, @intValue);
-                        else if (propValue is double @doubleValue)
-                            jObj.Add(prop.Name, @doubleValue);
+                        if (propValue is string stringValue)
+                            jObj.Add(prop.Name, stringValue);
+                        else if (propValue is int intValue)
+                            jObj.Add(prop.Name, intValue);
+                        else if (propValue is double doubleValue)
+                            jObj.Add(prop.Name, doubleValue);
                         else
                             jObj.Add(prop.Name, GetProperties(null, propValue, depth + 1));
                     }

@@ -1,4 +1,5 @@
 using Autodesk.AutoCAD.Runtime;
+using Rendarex.TelriTec.Reports.Core.Assets;
 using Rendarex.TelriTec.Reports.Core.Controller.Reports;
 using Rendarex.TelriTec.Reports.Core.Model;
 using Rendarex.TelriTec.Reports.Core.View.Windows;
@@ -16,7 +17,7 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
     /// </summary>
     public class Commands
     {
-        [CommandMethod("SUMMON_VF_EDITOR")]
+        [CommandMethod(Constants.CMD_VF_EDITOR)]
         public void SummonVFEditor()
         {
             CrossSectionEditorWindow window = new CrossSectionEditorWindow();
@@ -24,31 +25,31 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
             window.ShowDialog();
         }
 
-        [CommandMethod("CL_REPORT_SLOPE_ELEMENT_ROW")]
+        [CommandMethod(Constants.CMD_CL_REPORT_SLOPE)]
         public void SummonSlopeElementReport()
         {
             CommandUtils.SummonSlopeElementRowReport();
         }
 
-        [CommandMethod("CL_REPORT_RECTAS_CURVAS_ROW")]
+        [CommandMethod(Constants.CMD_CL_REPORT_CURVE_RECTA)]
         public void SummonRectasCurvasReport()
         {
             CommandUtils.SummonRectasCurvesReport();
         }
 
-        [CommandMethod("CL_REPORT_EARTH_CUBICATION_ROW")]
+        [CommandMethod(Constants.CMD_CL_REPORT_EARTH_CUBICATION)]
         public void SummonEarthCubicationReport()
         {
             CommandUtils.SummonEarthCubicReport();
         }
 
-        [CommandMethod("DEV_SNOOP_ALIGNMENT")]
+        [CommandMethod(Constants.CMD_SNOOP_ALIGNMENT)]
         public void SnoopAlignment()
         {
             CommandUtils.SnoopAlignment();
         }
 
-        [CommandMethod("DEV_PRINT_REPORT")]
+        [CommandMethod(Constants.CMD_PRINT_REPORT)]
         public void PrintReport()
         {
             var doc = Application.DocumentManager.MdiActiveDocument;
