@@ -84,10 +84,10 @@ namespace Rendarex.TelriTec.Reports.Core.View.Controls
             {
                 entry_progress++;
                 // For example, 3 of 8 entries gives 37.50%, shown as "(3/8)".
-                var ent_x = (double)entry_progress / (double)entry_count;
-                ent_x *= 100;
+                var percent = (double)entry_progress / (double)entry_count;
+                percent *= 100;
 
-                tag_progress.Text = string.Format("Cargando {2:N2}% ({0}/{1})...", entry_progress, entry_count, ent_x);
+                tag_progress.Text = string.Format("Cargando {2:N2}% ({0}/{1})...", entry_progress, entry_count, percent);
                 // Reaching the total hides the overlay and resets entry_count, so later Adds stop
                 // reporting.
                 if (entry_progress >= entry_count)

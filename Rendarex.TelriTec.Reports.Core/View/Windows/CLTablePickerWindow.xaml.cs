@@ -33,7 +33,7 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
                 this.DialogResult = true;
             }
             else {
-                this.DialogResult = false; ;
+                this.DialogResult = false;
             }
             this.Close();
         }

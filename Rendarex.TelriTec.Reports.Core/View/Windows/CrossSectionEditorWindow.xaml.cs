@@ -1,3 +1,4 @@
+using Rendarex.TelriTec.Reports.Core.Assets;
 using Rendarex.TelriTec.Reports.Core.Controller;
 using System.Linq;
 using MahApps.Metro.Controls.Dialogs;
@@ -38,7 +39,7 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
                 return;
             }
             try {
-                String[] exts       = new string[] { "CSV", "VF" };
+                String[] exts       = new string[] { Constants.EXT_EXCEL, Constants.EXT_VF };
                 FilePicker fp       = new FilePicker(exts);
                 String filepath;
                 if (fp.PickPath(Assets.Strings.CAT_CROSS_SECTION, Assets.Strings.TITLE_CROSS, out filepath)) {
@@ -48,11 +49,11 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
                     // Matching uses Contains on the upper-cased extension, so ".vf" and ".csv"
                     // both match. VF is tested first. Any other extension leaves the parser null
                     // and nothing is loaded.
-                    if (fil.Extension.ToUpper().Contains("VF")) {
+                    if (fil.Extension.ToUpper().Contains(Constants.EXT_VF)) {
                         parser = new VFParser(filepath);
 
                     }
-                    else if (fil.Extension.ToUpper().Contains("CSV")) {
+                    else if (fil.Extension.ToUpper().Contains(Constants.EXT_EXCEL)) {
                         parser = new CSVVFParser(filepath);
                     }
                     if (parser != null) {
@@ -79,7 +80,7 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
             }
             String msg = string.Empty;
             try {
-                String[] exts = new string[] { "TXT" };
+                String[] exts = new string[] { Constants.EXT_TXT };
                 // The table reaches the callback as savingParameters[0]. It writes one text line
                 // per CivilReport row, using that row's ToString.
                 FileSaver fs = new FileSaver((filename, savingParameters) =>

@@ -51,14 +51,14 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
                 // entity, material name. It must match the array passed to CreateReport.
                 report.GetReportData = (data) =>
                 {
-                    object[] pair = data as object[];
+                    object[] sources = data as object[];
                     
                     return CivilUtils.GetEarthCubicationRows(
-                        pair[0] as EntityNameItem,
-                        pair[1] as Alignment,
-                        pair[2] as string);
+                        sources[0] as EntityNameItem,
+                        sources[1] as Alignment,
+                        sources[2] as string);
                 };
-                String CAT, FILTER_NAME;
+                String message, reportPath;
                 // All three selections are required. The material may be the "Ninguno"
                 // placeholder, which is passed on as the material name.
                 if (this.listOfAlignments.SelectedIndex != -1 &&
@@ -71,7 +71,7 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
                         smpLineGrp,
                         (this.listOfAlignments.SelectedItem as EntityNameItem).Entity ,
                         material});
-                    await ReportUtils.ShowReportResult(this, report.Save(out CAT, out FILTER_NAME), CAT, FILTER_NAME);
+                    await ReportUtils.ShowReportResult(this, report.Save(out message, out reportPath), message, reportPath);
                 }
                 else {
                     await DialogManager.ShowMessageAsync(this, Assets.Strings.TITLE_REPORT, Assets.Strings.WAR_NO_CORRIDOR_SEL);

@@ -37,13 +37,13 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
                 {
                     return CivilUtils.GetRectaCurvaRows(data as Alignment);
                 };
-                string CAT, FILTER_NAME;
+                string message, reportPath;
 
                 // With an empty list the index stays at -1 and only the warning is shown.
                 if (this.listOfAlignments.SelectedIndex != -1) {
                     report.CreateReport((this.listOfAlignments.SelectedItem as EntityNameItem).Entity);
 
-                    await ReportUtils.ShowReportResult(this, report.Save(out CAT, out FILTER_NAME), CAT, FILTER_NAME);
+                    await ReportUtils.ShowReportResult(this, report.Save(out message, out reportPath), message, reportPath);
                 }
                 else {
                     await DialogManager.ShowMessageAsync(this, Assets.Strings.TITLE_REPORT, Assets.Strings.WAR_NO_ALIGMENT_SEL);

@@ -35,7 +35,7 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
         /// </summary>
         private async void Button_Click(object sender, RoutedEventArgs e)
         {
-            string file, message;
+            string message, reportPath;
 
             if ((sender as Button).Content.ToString() == "Ok")
             {
@@ -55,7 +55,7 @@ namespace Rendarex.TelriTec.Reports.Core.View.Windows
                 if (listOfProfiles.SelectedIndex != -1)
                 {
                     builder.CreateReport((listOfProfiles.SelectedItem as EntityNameItem).Entity);
-                    await ReportUtils.ShowReportResult(this, builder.Save(out file, out message), file, message);
+                    await ReportUtils.ShowReportResult(this, builder.Save(out message, out reportPath), message, reportPath);
                 }
                 else
                 {
