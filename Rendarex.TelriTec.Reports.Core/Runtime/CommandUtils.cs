@@ -34,8 +34,7 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
             {
                 // Only entities in the current space are listed, whether that is model space or
                 // the active layout.
-                var initBtr = doc.Database.CurrentSpaceId;
-                var btr = initBtr.GetObject(OpenMode.ForRead) as BlockTableRecord;
+                var btr = doc.Database.CurrentSpaceId.GetObject(OpenMode.ForRead) as BlockTableRecord;
                 var objects = new List<EntityNameItem>();
 
                 foreach (var id in btr)
@@ -61,8 +60,7 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
 
             RunTransaction<Entity>(document, (doc, tr) =>
             {
-                var initBtr = doc.Database.CurrentSpaceId;
-                var btr = initBtr.GetObject(OpenMode.ForRead) as BlockTableRecord;
+                var btr = doc.Database.CurrentSpaceId.GetObject(OpenMode.ForRead) as BlockTableRecord;
                 var objects = new List<EntityNameItem>();
 
                 foreach (var id in btr)
@@ -87,8 +85,7 @@ namespace Rendarex.TelriTec.Reports.Core.Runtime
 
             RunTransaction<Entity>(document, (doc, tr) =>
             {
-                var initBtr = doc.Database.CurrentSpaceId;
-                var btr = initBtr.GetObject(OpenMode.ForRead) as BlockTableRecord;
+                var btr = doc.Database.CurrentSpaceId.GetObject(OpenMode.ForRead) as BlockTableRecord;
                 var objects = new List<EntityNameItem>();
 
                 PromptDoubleOptions options = new PromptDoubleOptions("Distancia Corte");
